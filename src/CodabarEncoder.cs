@@ -1,0 +1,149 @@
+using RenlaLia.WinForms;
+using RenlaLia.WinForms.Properties;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+
+class CodabarEncoder : WideNarrowEncoder
+{
+	const string validChars = "1234567890ABCDabcd-$:/.+";
+
+	bool showStartStopInText;
+	CodabarStartStopChar start;
+	CodabarStartStopChar stop;
+
+	public CodabarEncoder(BarcodeRenderer barcodex)
+		: base(barcodex)
+	{
+		WideRatio = barcodex.Options.CodabarOptions.WideToNarrowRatio;
+		this.showStartStopInText = barcodex.Options.CodabarOptions.ShowStartStopInText;
+		this.start = barcodex.Options.CodabarOptions.StartChar;
+		this.stop = barcodex.Options.CodabarOptions.StopChar;
+	}
+
+	private bool ShowStartStopInText
+	{
+		get { return showStartStopInText; }
+		set { showStartStopInText = value; }
+	}
+
+	private CodabarStartStopChar Start
+	{
+		get { return start; }
+		set { start = value; }
+	}
+
+	private CodabarStartStopChar Stop
+	{
+		get { return stop; }
+		set { stop = value; }
+	}
+
+	private char GetStartStopChar(CodabarStartStopChar startStop)
+	{
+		switch(startStop)
+		{
+			case CodabarStartStopChar.A: return 'A';
+			case CodabarStartStopChar.B: return 'B';
+			case CodabarStartStopChar.C: return 'C';
+			case CodabarStartStopChar.D: return 'D';
+			default: throw new System.ComponentModel.InvalidEnumArgumentException(Resources.Codabar_start_stop_char_specified_not_in_range_of_defined_values);
+		}
+	}
+
+	protected override bool Validate()
+	{
+		var first = Data.Numbers[0];
+		var last = Data.Numbers[Data.Numbers.Count - 1];
+		var startStopOk = BarcodeUtilities.ContainsChar(first, "ABCD");
+		startStopOk &= BarcodeUtilities.ContainsChar(last, "ABCD");
+
+		var canDivide = true;
+		if (Data.Numbers.Count > 1)
+		{
+			canDivide = BarcodeUtilities.ContainsAllChars(Data.Numbers.GetRange(1, Data.Numbers.Count - 2), "-$:/.+0123456789");
+		}
+		if (!canDivide)
+			return false;
+
+		if (startStopOk)
+			return true;
+		return false;
+	}
+
+	protected override void Prepare()
+	{
+		var numbers = new List<int>(Data.Numbers);
+		var indexer = new List<int>(numbers);
+
+		if (!BarcodeUtilities.ContainsChar(numbers[0], "ABCD"))
+		{
+			numbers.Insert(0, GetStartStopChar(Start));
+		}
+		else
+		{
+			indexer.RemoveAt(0);
+		}
+
+		if (!BarcodeUtilities.ContainsChar(Data.Numbers[Data.Numbers.Count - 1], "ABCD"))
+		{
+			numbers.Add(GetStartStopChar(Stop));
+		}
+		else
+		{
+			indexer.RemoveAt(indexer.Count - 1);
+		}
+
+		Data._Numbers = numbers;
+		Data.numIndexer = Data.partition(ShowStartStopInText ? numbers : indexer);
+	}
+
+	protected override string EncodeText()
+	{
+		StringBuilder sb = new StringBuilder();
+
+		for (int i = 0; i < Data._Numbers.Count; i++)
+		{
+			var @char = Data._Numbers[i];
+			sb.Append(GetDefinitionChars((char)@char));
+			if (i < Data._Numbers.Count - 1)
+				sb.Append('4');
+		}
+
+		return sb.ToString();
+	}
+
+	private static readonly string[] CharDefinitions = {
+				"nnnnnww",
+				"nnnnwwn",
+				"nnnwnnw",
+				"wwnnnnn",
+				"nnwnnww",
+				"wnnnnww",
+				"nwnnnnw",
+				"nwnnwnn",
+				"nwwnnnn",
+				"wnnwnnn",
+				"nnnwwnn",
+				"nnwwnnn",
+				"wnnnwnw",
+				"wnwnnnw",
+				"nnnwwnn",
+				"nnwwnnn",
+				"wnnnwnw",
+				"wnwnnnw",
+				"nnnwnnw",
+				"nnnwwnn",
+				"nnwwnnn",
+				"nwnnwnn",
+				"nnnwnnw",
+				"nnnwwnn"
+	};
+
+	private static string GetDefinitionChars(char c)
+	{
+		var index = validChars.IndexOf(c);
+		return CharDefinitions[index];
+	}
+}

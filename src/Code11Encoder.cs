@@ -1,0 +1,119 @@
+using System;
+using System.Text;
+using RenlaLia.WinForms;
+
+/// <summary>
+/// Creates a USD-8 Code11 bar code
+/// </summary>
+internal class Code11Encoder : WideNarrowEncoder
+{
+    #region [ fields & properties ]
+
+    private bool _showCheckDigit;
+
+    private static readonly string[] BarCodes = new[]
+                                                    {
+                                                        "111211", "211211", "121211", "221111", "112211", "212111",
+                                                        "122111", "111221", "211121", "211111", "112111"
+                                                    };
+
+    private const string STR_StartEnd = "112211";
+    private const string STR_ValidChars = "0123456789-";
+    private Code11CheckDigitOptions _digits;
+    #endregion
+
+    private bool ShowCheckDigit
+    {
+        get { return _showCheckDigit; }
+        set { _showCheckDigit = value; }
+    }
+
+
+    private Code11CheckDigitOptions CheckDigit
+    {
+        get { return _digits; }
+        set { _digits = value; }
+    }
+
+    public Code11Encoder(BarcodeRenderer renderer) : base(renderer)
+    {
+        WideRatio = 3;
+        CheckDigit = renderer.Options.Code11Options.CheckDigit;
+        ShowCheckDigit = renderer.Options.Code11Options.ShowCheckDigit;
+    }
+
+
+    protected override bool Validate()
+    {
+        return BarcodeUtilities.ContainsAllChars(Data.m_Data, STR_ValidChars);
+
+    }
+
+    protected override void Prepare()
+    {
+        var inputLength = Data.m_Data.Count;
+
+        var InputString = "";
+
+        foreach (var in_char in Data.m_Data)
+        {
+            InputString = InputString + (char) in_char;
+        }
+        //create our checkdigit, if there is one
+        var checksum = "";
+        if (_digits != Code11CheckDigitOptions.None)
+        {
+            var firstCheckDigit = CreateCheckDigit(InputString, 10);
+            checksum = checksum + firstCheckDigit;
+            //if we are appending a second digit              
+            //if user wants it, or Automatic and over 9 chars... 
+            if (
+                _digits == Code11CheckDigitOptions.Two
+                || (inputLength > 9
+                    && CheckDigit == Code11CheckDigitOptions.Automatic)
+                )
+            {
+                checksum = checksum + CreateCheckDigit(InputString + firstCheckDigit, 9);
+            }
+        }
+
+        Data.SetOutput(CheckDigit != Code11CheckDigitOptions.None, checksum, ShowCheckDigit);
+    }
+
+    protected override string EncodeText()
+    {
+        var code = new StringBuilder(STR_StartEnd);
+        code.Append("1");
+
+        var encodedData = CheckDigit != Code11CheckDigitOptions.None ? Data.m_DataWithChecksum : Data.m_Data;
+
+        foreach (var bar in encodedData)
+        {
+
+            code.Append(BarCodes[STR_ValidChars.IndexOf((char) bar)]);
+            code.Append("1");
+
+        }
+        code.Append(STR_StartEnd);
+
+        return code.ToString();
+    }
+
+    private char CreateCheckDigit(string InputString, int maxWeight)
+    {
+        var inputLength = InputString.Length;
+
+        var sum = 0;
+        var weight = 0;
+        for (var iPos = inputLength - 1; iPos >= 0; iPos--)
+        {
+            weight++;
+            sum = sum + STR_ValidChars.IndexOf(InputString[iPos])*weight;
+            if (weight == maxWeight)
+                weight = 0;
+        }
+
+        sum = sum%11;
+        return STR_ValidChars[sum];
+    }
+}

@@ -1,0 +1,143 @@
+using System;
+using System.Text;
+using RenlaLia.WinForms;
+
+class Ean13Symbology : LinearBarcode {
+    readonly BarElement[] guardRanges = new BarElement[] {
+        new BarElement() { Width = 0, BarHeight = 0, Repeat = 1, BarChar = 'R', SpaceChar = 'S'},
+        new BarElement() { Width = 15, BarHeight = 49, Repeat = 5, BarChar = 'C', SpaceChar = 'N'},
+        new BarElement() { Width = 54, BarHeight = 88, Repeat = 5, BarChar = 'C', SpaceChar = 'N'},
+        new BarElement() { Width = 105, BarHeight = 105, Repeat = 1, BarChar = 'L', SpaceChar = 'S'}
+    };
+
+    public Ean13Symbology(BarcodeRenderer sm) : base(sm) {
+        switch (sm.Data.EncodedText.Length) {
+            case 14:
+                AddOnMode = AddOnOptions.Add2;
+                break;
+            case 17:
+                AddOnMode = AddOnOptions.Add5;
+                break;
+            default:
+                AddOnMode = AddOnOptions.None;
+                break;
+        }
+    }
+
+    protected override void Prepare() {
+        int iValueLengthMinusATC = 0;
+        switch (AddOnMode) {
+            case AddOnOptions.Add2:
+                iValueLengthMinusATC = 2;
+                break;
+            case AddOnOptions.Add5:
+                iValueLengthMinusATC = 5;
+                break;
+        }
+
+        int iOriginalValueLength = this.Data.EncodedText.Length;
+        if ((iOriginalValueLength == 11 + iValueLengthMinusATC && CheckDigitMissing) || (iOriginalValueLength == 12 + iValueLengthMinusATC && CheckDigitPresent)) {
+            this.Data.SetSource
+            (
+                String.Concat
+                (
+                    this.Data.EncodedText.Substring(0, 11),
+                    ComputeCheckDigit(11, null),
+                    this.Data.EncodedText.Substring(iOriginalValueLength - iValueLengthMinusATC)
+                ),
+                false
+            );
+        }
+    }
+
+    protected override bool Validate() {
+        if (!BarcodeUtilities.IsDigitString(this.Data.EncodedText)) {
+            return false;
+        }
+
+        int iValueLengthMinusATC = 0;
+        switch (AddOnMode) {
+            case AddOnOptions.Add2:
+                iValueLengthMinusATC = 2;
+                break;
+            case AddOnOptions.Add5:
+                iValueLengthMinusATC = 5;
+                break;
+        }
+
+        if (this.Data.EncodedText.Length == 11 + iValueLengthMinusATC && CheckDigitMissing) {
+            return true;
+        }
+
+        if (this.Data.EncodedText.Length == 12 + iValueLengthMinusATC && CheckDigitPresent) {
+            return true;
+        }
+
+        return false;
+    }
+
+    public override BarElement[] GuardRanges {
+        get {
+            return this.guardRanges;
+        }
+    }
+
+    protected override string EncodeText() {
+        String sVal = this.Data.EncodedText;
+        StringBuilder sbOut = new StringBuilder();
+        sbOut.Append(StringResolver.Resolve("", 58948));
+        for (int i = 0; i < 6; i++) { 
+            sbOut.Append(LeftOddPatterns[BarcodeUtilities.DigitValue(sVal[i])]);
+        }
+        sbOut.Append(StringResolver.Resolve("", 62847));
+        for (int i = 6; i < 12; i++) {
+            sbOut.Append(RightPatterns[BarcodeUtilities.DigitValue(sVal[i])]);
+        }
+        sbOut.Append(StringResolver.Resolve("", 58948));
+        if (AddOnMode == AddOnOptions.Add2) {
+            sbOut.Append('9');
+            AppendAddOnTwo(sbOut, sVal.Substring(12, 2));
+        }
+        else if (AddOnMode == AddOnOptions.Add5) {
+            sbOut.Append('9');
+            AppendAddOnFive(sbOut, sVal.Substring(12, 5));
+        }
+        return sbOut.ToString();
+    }
+
+    public override bool SupportsAddOn {
+        get {
+            return true;
+        }
+    }
+
+    public override int LeadingDigits {
+        get {
+            return 2;
+        }
+    }
+
+    public override double AddOnSpacing {
+        get {
+            return 5d;
+        }
+    }
+
+    public override double TrailingSpacing {
+        get {
+            return 5d;
+        }
+    }
+
+    protected override int[] FullHeightIndices {
+        get {
+            return new int[] { 0, 2, 4, 6, 28, 30, 52, 54, 56, 58 };
+        }
+    }
+
+    public override double LabelWidth {
+        get {
+            return 111;
+        }
+    }
+}

@@ -1,0 +1,132 @@
+internal class Gs1128Barcode : Code128Encoder {
+	private string gs1Text;
+	private RenlaLia.WinForms.Gs1TextFormat gs1TextFormat;
+	private string Gs1Text {
+		get {
+			return gs1Text;
+		}
+
+		set {
+			gs1Text = value;
+		}
+	}
+
+	private RenlaLia.WinForms.Gs1TextFormat Gs1TextFormat {
+		get {
+			return gs1TextFormat;
+		}
+
+		set {
+			gs1TextFormat = value;
+		}
+	}
+
+	public Gs1128Barcode(BarcodeRenderer renderer) : base(renderer) {
+		Subset = RenlaLia.WinForms.Code128Subset.Auto;
+		Gs1TextFormat = renderer.Options.Gs1TextFormat;
+	}
+
+	protected override bool Validate() {
+		return base.Validate();
+	}
+
+	protected override void Prepare() {
+		DecodeGs1Text();
+		Data.SetDisplayText(Gs1Text);
+	}
+
+	private bool DecodeGs1Text() {
+		string separator = "";
+		switch (Gs1TextFormat) {
+			case RenlaLia.WinForms.Gs1TextFormat.Parentheses:
+				separator = "";
+				break;
+
+			case RenlaLia.WinForms.Gs1TextFormat.ParenthesesAndSpaces:
+				separator = StringResolver.Resolve("", 61428);
+				break;
+
+			case RenlaLia.WinForms.Gs1TextFormat.None:
+				Gs1Text = "";
+				return true;
+		}
+
+		string text = "";
+		int count = Data.Values.Count;
+		int position = 0;
+		while (position < count) {
+			if (position + 2 >= count) {
+				return false;
+			}
+
+			int identifier = (Data.Values[position++] - 48) * 10 + (Data.Values[position++] - 48);
+			System.Nullable<EncodingSymbol> entry = EntryTable.FindEntry(identifier);
+			if (!entry.HasValue && position + 1 < count) {
+				identifier = identifier * 10 + (Data.Values[position++] - 48);
+				entry = EntryTable.FindEntry(identifier);
+			}
+
+			if (!entry.HasValue && position + 1 < count) {
+				identifier = identifier * 10 + (Data.Values[position++] - 48);
+				entry = EntryTable.FindEntry(identifier);
+			}
+
+			if (!entry.HasValue) {
+				return false;
+			}
+
+			int length = 0;
+			EncodingSymbol symbol = entry.Value;
+			if (symbol.IsUnlisted) {
+				while (position < count && Data.Values[position++] != 1001) {
+					length++;
+				}
+			} else {
+				EncodingSymbol fixedSymbol = entry.Value;
+				length = fixedSymbol.MaxWidth + entry.Value.Padding;
+				position += length;
+			}
+
+			if (string.IsNullOrEmpty(text)) {
+				string previous = text;
+				string[] parts = new string[6];
+				parts[0] = previous;
+				parts[1] = StringResolver.Resolve("", 63068);
+				parts[2] = StringResolver.Resolve("", 59674).Substring(0, entry.Value.ValueText.Length);
+				parts[3] = StringResolver.Resolve("", 57683);
+				parts[4] = separator;
+				parts[5] = StringResolver.Resolve("", 59674).Substring(0, length);
+				text = string.Concat(parts);
+			} else {
+				string previous = text;
+				string[] parts = new string[7];
+				parts[0] = previous;
+				parts[1] = separator;
+				parts[2] = StringResolver.Resolve("", 63068);
+				parts[3] = StringResolver.Resolve("", 59674).Substring(0, entry.Value.ValueText.Length);
+				parts[4] = StringResolver.Resolve("", 57683);
+				parts[5] = separator;
+				parts[6] = StringResolver.Resolve("", 59674).Substring(0, length);
+				text = string.Concat(parts);
+			}
+		}
+
+		Gs1Text = text;
+		return true;
+	}
+
+	protected override string EncodeText() {
+		System.Collections.Generic.List<int> values = new System.Collections.Generic.List<int>(Data.Values);
+		values.Insert(0, 1001);
+		string symbols = Code128Encoder.EncodeAuto(values);
+		System.Text.StringBuilder result = new System.Text.StringBuilder();
+		char symbol;
+		string chars = symbols;
+		for (int i = 0; i < chars.Length; i++) {
+			symbol = chars[i];
+			result.Append(Code128Encoder.CodePatterns[symbol]);
+		}
+
+		return result.ToString();
+	}
+}

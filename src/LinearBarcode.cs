@@ -1,0 +1,230 @@
+using System;
+using System.Drawing;
+using System.Collections.Generic;
+using RenlaLia.WinForms;
+
+internal abstract class LinearBarcode : BarcodeEncoderBase, IBarElementSet
+{
+	#region Constructor
+
+	protected LinearBarcode(BarcodeRenderer renderer)
+		: base(renderer)
+	{
+		CheckDigitMissing = true;
+		CheckDigitPresent = true;
+	}
+
+	#endregion
+
+	#region Member Fields / Properties
+
+	protected const string StartGuard = "111";
+	protected const string CenterGuard = "11111";
+	protected const string EndGuard = "111";
+	private const string EXTENSION_FIRST_SEGMENT = "112";
+
+	public abstract bool SupportsAddOn { get; }
+
+	protected abstract int[] FullHeightIndices { get; }
+
+	public abstract double LabelWidth { get; }
+
+	public abstract BarElement[] GuardRanges { get; }
+
+	public abstract int LeadingDigits { get; }
+
+	public abstract double AddOnSpacing { get; }
+
+	public abstract double TrailingSpacing { get; }
+
+	public bool CheckDigitMissing
+	{
+		get { return mCheckDigitMissing; }
+		set { mCheckDigitMissing = value; }
+	}
+
+	public bool CheckDigitPresent
+	{
+		get { return mCheckDigitPresent; }
+		set { mCheckDigitPresent = value; }
+	}
+
+	public AddOnOptions AddOnMode
+	{
+		get { return mAddOnMode; }
+		set { mAddOnMode = value; }
+	}
+
+	// Final symbol width including add-ons
+	public double TotalWidth2
+	{
+		get
+		{
+			switch (AddOnMode)
+			{
+				case AddOnOptions.Add2:
+				case AddOnOptions.Add5:
+					return Units + AddOnSpacing;
+
+				default:
+					return Units + AddOnSpacing + TrailingSpacing;
+			}
+		}
+	}
+
+	public double ShortBarOffset
+	{
+		get { return BarcodeUtilities.ThousandthsInchToPixels(65); }
+	}
+
+	private AddOnOptions mAddOnMode;
+	private bool mCheckDigitMissing;
+	private bool mCheckDigitPresent;
+
+	private readonly string[] Add2CharsRenderingPatterns = { "AA", "AB", "BA", "BB" };
+	private readonly string[] Renderingpatterns5Chars = { "BBAAA", "BABAA", "BAABA", "BAAAB", "ABBAA", "AABBA", "AAABB", "ABABA", "ABAAB", "AABAB" };
+
+	#endregion
+
+	#region Methods
+
+	private float GetTextHeightInPixels()
+	{
+		int dpi = context.Options.Dpi;
+		Font font = context.Options.BarcodeTextFont;
+		float ascent = font.SizeInPoints / font.FontFamily.GetEmHeight(font.Style) * font.FontFamily.GetCellAscent(font.Style);
+		return dpi / 72f * ascent + 1f;
+	}
+
+	#endregion
+
+	#region Overrides
+
+	protected override List<RectangleF> BuildBars()
+	{
+		List<RectangleF> rects = new List<RectangleF>();
+
+		float textHeight = GetTextHeightInPixels();
+
+		float barHeight = (float)context.Options.BarcodeHeight.ToPixels();
+
+		float rectWidth = (float)context.Options.XDimension.ToPixels();
+
+		bool inBar = true;
+		bool isGuardBar = false;
+		bool addRect = false;
+
+		float height = 0;
+		float xtotal = 0;
+
+		for (int i = 0; i < EncodedText.Length; i++)
+		{
+			isGuardBar = false;
+			foreach (int j in FullHeightIndices)
+			{
+				if (object.Equals(i, j))
+				{
+					isGuardBar = true;
+					break;
+				}
+			}
+
+			float height2 = isGuardBar ? barHeight : Math.Max(barHeight - (float)ShortBarOffset, 0f);
+
+			char cur = EncodedText[i];
+			int charWidth = BarcodeUtilities.DigitValue(cur);
+
+			if (charWidth == 9)
+			{
+				height = textHeight;
+				addRect = true;
+			}
+
+			if (addRect)
+				height2 = barHeight > height ? barHeight - height : 0;
+
+			float rw = charWidth * rectWidth;
+			if (inBar)
+				rects.Add(new RectangleF(xtotal, height, rw, height2));
+
+			inBar = !inBar;
+			xtotal += rw;
+		}
+
+		return rects;
+	}
+
+	// Total module width of the barcode
+	protected override double ComputeUnits()
+	{
+		double val = 0;
+		foreach (char c in EncodedText)
+		{
+			int x = BarcodeUtilities.DigitValue(c);
+			val += x;
+		}
+		return val;
+	}
+
+	protected string ComputeCheckDigit(int prevLength, string prevEncodableData_ = null)
+	{
+		string prevEncodableData = prevEncodableData_ ?? Data.DataToEncode.Substring(0, prevLength);
+
+		int even = 0;
+		for (int i = 0; i < prevLength; i++)
+		{
+			if (BarcodeUtilities.IsEven(prevLength - i))
+				even += BarcodeUtilities.DigitValue(prevEncodableData[i]);
+			else
+				even += 3 * BarcodeUtilities.DigitValue(prevEncodableData[i]);
+		}
+
+		even = 10 - (even % 10);
+		if (even == 10)
+			even = 0;
+		return even.ToString();
+	}
+
+	protected void AppendAddOnTwo(System.Text.StringBuilder sb_, string addOnStr)
+	{
+		int i = (BarcodeUtilities.DigitValue(addOnStr[0]) * 10) + BarcodeUtilities.DigitValue(addOnStr[1]);
+		int i2 = i % 4;
+		string rndrPattern = Add2CharsRenderingPatterns[i2];
+
+		sb_.Append(EXTENSION_FIRST_SEGMENT);
+
+		for (int j = 0; j < 2; j++)
+		{
+			sb_.Append((rndrPattern[j] == 'A') ? LeftOddPatterns[BarcodeUtilities.DigitValue(addOnStr[j])] : LeftEvenPatterns[BarcodeUtilities.DigitValue(addOnStr[j])]);
+
+			if (j == 0)
+				sb_.Append('1'); // Implicit unit width separator
+		}
+	}
+
+	protected void AppendAddOnFive(System.Text.StringBuilder sb_, string addOnStr)
+	{
+		int num = (BarcodeUtilities.DigitValue(addOnStr[0]) + BarcodeUtilities.DigitValue(addOnStr[2])
+			+ BarcodeUtilities.DigitValue(addOnStr[4])) * 3
+			+ (BarcodeUtilities.DigitValue(addOnStr[1]) + BarcodeUtilities.DigitValue(addOnStr[3])) * 9;
+		num %= 10;
+
+		string renderingPattern5Chars = Renderingpatterns5Chars[num];
+
+		sb_.Append(EXTENSION_FIRST_SEGMENT);
+
+		for (int i = 0; i < 5; i++)
+		{
+			sb_.Append((renderingPattern5Chars[i] == 'A') ? LeftOddPatterns[BarcodeUtilities.DigitValue(addOnStr[i])] : LeftEvenPatterns[BarcodeUtilities.DigitValue(addOnStr[i])]);
+
+			if (i < 4)
+				sb_.Append('1'); // Implicit unit width separator
+		}
+	}
+
+	#endregion
+
+	protected static readonly string[] LeftOddPatterns = { "0001101", "0011001", "0010011", "0111101", "0100011", "0110001", "0101111", "0111011", "0110111", "0001011" };
+	protected static readonly string[] LeftEvenPatterns = { "0100111", "0110011", "0011011", "0100001", "0011101", "0111001", "0000101", "0010001", "0001001", "0010111" };
+	protected static readonly string[] RightPatterns = { "0001101", "0011001", "0010011", "0111101", "0100011", "0110001", "0101111", "0111011", "0110111", "0001011" };
+}

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+internal class SymbolTable
+{
+    internal static Dictionary<string, int> Lookup;
+}

@@ -1,0 +1,125 @@
+using System;
+using RenlaLia.WinForms;
+
+internal class TwelveDigitAddOnBarcode : LinearBarcode
+{
+	public override bool SupportsAddOn { get { return true; } }
+	public override int LeadingDigits { get { return 1; } }
+	public override double AddOnSpacing { get { return 5; } }
+	public override double TrailingSpacing { get { return 0; } }
+	public override double LabelWidth { get { return 111; } }
+
+	protected override int[] FullHeightIndices
+	{
+		get { return new int[] { 0, 2, 28, 30, 56, 58 }; }
+	}
+
+	public override BarElement[] GuardRanges
+	{
+		get { return pixelsModuleInfosUPC; }
+	}
+
+	readonly BarElement[] pixelsModuleInfosUPC = new BarElement[] 
+	{
+		new BarElement() { Width=0, BarHeight=0, Repeat=1, BarChar='R', SpaceChar='N' },
+		new BarElement() { Width=9, BarHeight=50, Repeat=6, BarChar='C', SpaceChar='N' },
+		new BarElement() { Width=55, BarHeight=96, Repeat=6, BarChar='C', SpaceChar='N' }
+	};
+
+	readonly string[] LeftPatterns = new string[] { "AAAAAA", "AABABB", "AABBAB", "AABBBA", "ABAABB", "ABBAAB", "ABBBAA", "ABABAB", "ABABBA", "ABBABA" };
+
+	public TwelveDigitAddOnBarcode(BarcodeRenderer renderer) : base(renderer)
+	{
+		switch (renderer.Data.DataToEncode.Length)
+		{
+			case 15:
+				AddOnMode = AddOnOptions.Add2;
+				break;
+
+			case 18:
+				AddOnMode = AddOnOptions.Add5;
+				break;
+
+			default:
+				AddOnMode = AddOnOptions.None;
+				break;
+		}
+	}
+
+	protected override void Prepare()
+	{
+		int addonsTotal = 0;
+
+		if (AddOnMode == AddOnOptions.Add2)
+			addonsTotal = 2;
+		else if (AddOnMode == AddOnOptions.Add5)
+			addonsTotal = 5;
+
+		int len = Data.DataToEncode.Length;
+
+		if (len == 12 + addonsTotal && CheckDigitMissing)
+			Data.SetDataToEncode(Data.DataToEncode.Substring(0, 12) + ComputeCheckDigit(12) + Data.DataToEncode.Substring(len - addonsTotal), false);
+		else if (len == 13 + addonsTotal && CheckDigitPresent)
+			Data.SetDataToEncode(Data.DataToEncode.Substring(0, 12) + ComputeCheckDigit(12) + Data.DataToEncode.Substring(len - addonsTotal), false);
+	}
+
+	protected override bool Validate()
+	{
+		if (BarcodeUtilities.IsDigitString(Data.DataToEncode) == false)
+			return false;
+
+		int addonsTotal = 0;
+
+		if (AddOnMode == AddOnOptions.Add2)
+			addonsTotal = 2;
+		else if (AddOnMode == AddOnOptions.Add5)
+			addonsTotal = 5;
+
+		int len = Data.DataToEncode.Length;
+		if ((len == 12 + addonsTotal) && CheckDigitMissing)
+			return true;
+		else if ((len == 13 + addonsTotal) && CheckDigitPresent)
+			return true;
+		else
+			return false;
+	}
+
+	protected override string EncodeText()
+	{
+		string ModuleData = Data.DataToEncode;
+
+		System.Text.StringBuilder sb = new System.Text.StringBuilder();
+
+		// Left guard
+		sb.Append(StartGuard);
+
+		string upcPattern = LeftPatterns[BarcodeUtilities.DigitValue(ModuleData[0])];
+
+		// Char by char encode left half
+		for (int i = 1; i < 7; i++)
+			sb.Append((upcPattern[i - 1] == 'A') ? LeftOddPatterns[BarcodeUtilities.DigitValue(ModuleData[i])] : LeftEvenPatterns[BarcodeUtilities.DigitValue(ModuleData[i])]);
+
+		// Middle guard
+		sb.Append(CenterGuard);
+
+		// Char by char encode right half
+		for (int j = 7; j < 13; j++)
+			sb.Append(RightPatterns[BarcodeUtilities.DigitValue(ModuleData[j])]);
+
+		// Right guard
+		sb.Append(EndGuard);
+
+		if (AddOnMode == AddOnOptions.Add2)
+		{
+			sb.Append('9');
+			AppendAddOnTwo(sb, ModuleData.Substring(13 /*offset*/, 2));
+		}
+		else if (AddOnMode == AddOnOptions.Add5)
+		{
+			sb.Append('9');
+			AppendAddOnFive(sb, ModuleData.Substring(13 /*offset*/, 5));
+		}
+
+		return sb.ToString();
+	}
+}
