@@ -23,7 +23,7 @@ internal abstract class BarcodeEncoderBase
 
 	public bool TryEncode()
 	{
-		this.IsValid = Data.Text.Length >= MinLength && Validate();
+		this.IsValid = Data.EncodedText.Length >= MinLength && Validate();
 		if (!IsValid)
 			return false;
 		Prepare();

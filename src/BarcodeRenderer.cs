@@ -307,7 +307,7 @@ internal class BarcodeRenderer {
 
         SizeF lsTopText = MeasureText(graphics, Options.TopText, Options.TopTextFont);
         SizeF lsBarcode = new SizeF((float)encoder.PixelWidth, (float)Options.BarcodeHeight.ToPixels());
-        SizeF lsBarcodeText = Options.BarcodeTextVisible ? MeasureText(graphics, Data.zy, Options.BarcodeTextFont) : new SizeF(0, 0);
+        SizeF lsBarcodeText = Options.BarcodeTextVisible ? MeasureText(graphics, Data.EncodedText, Options.BarcodeTextFont) : new SizeF(0, 0);
         SizeF lsBotText = MeasureText(graphics, Options.BottomText, Options.BottomTextFont);
 
         // Stage 2: Erase the image in our background color
@@ -889,7 +889,7 @@ internal class BarcodeRenderer {
             DrawUpcEanText(graphics, offsetX, textPos.Y, barcodePos);
         } else {
             using (Brush brush = new SolidBrush(Options.BarcodeTextColor)) {
-                graphics.DrawString(Data.zy, Options.BarcodeTextFont, brush, textPos.X, textPos.Y);
+                graphics.DrawString(Data.EncodedText, Options.BarcodeTextFont, brush, textPos.X, textPos.Y);
             }
         }
     }
@@ -947,8 +947,8 @@ internal class BarcodeRenderer {
 
                     // render one character at a time. Centering each character needs to be
                     // specially manipulated.
-                    for (int c = 0; c < ea.Repeat && charIndexInEntireSequence < Data.zy.Length; c++) {
-                        char currCharValue = Data.zy[charIndexInEntireSequence++];
+                    for (int c = 0; c < ea.Repeat && charIndexInEntireSequence < Data.EncodedText.Length; c++) {
+                        char currCharValue = Data.EncodedText[charIndexInEntireSequence++];
                         string currChar = currCharValue.ToString();
 
                         double span = ea.BarHeight - ea.Width;
@@ -1010,7 +1010,7 @@ internal class BarcodeRenderer {
 
                 double addOnSpacing = ((rightExact - leftExact) * xDimension - charWidth) / (charsToRender - 1);
 
-                for (int j = 0; j < charsToRender && charIndexInEntireSequence < Data.zy.Length; j++) {
+                for (int j = 0; j < charsToRender && charIndexInEntireSequence < Data.EncodedText.Length; j++) {
                     double dist = rightExact - leftExact;
                     // divide by columns + 1, to get column width
                     double hCentered = (leftExact + dist / (charsToRender + 1) * (j + 1)) * xDimension;
@@ -1021,7 +1021,7 @@ internal class BarcodeRenderer {
                     }
                     hCentered += charWidth / 1.7;
                     PointF p6 = new PointF((float)hCentered + x, barcodePos.Y + vertPxOffset);
-                    String currChar = Data.zy[charIndexInEntireSequence++].ToString();
+                    String currChar = Data.EncodedText[charIndexInEntireSequence++].ToString();
                     DrawAscentAlignedString(currChar, graphics, Options.BarcodeTextFont, barcodeTextBrush, p6);
                 }
             }

@@ -54,15 +54,15 @@ class CodabarEncoder : WideNarrowEncoder
 
 	protected override bool Validate()
 	{
-		var first = Data.Numbers[0];
-		var last = Data.Numbers[Data.Numbers.Count - 1];
+		var first = Data.SourceCodes[0];
+		var last = Data.SourceCodes[Data.SourceCodes.Count - 1];
 		var startStopOk = BarcodeUtilities.ContainsChar(first, "ABCD");
 		startStopOk &= BarcodeUtilities.ContainsChar(last, "ABCD");
 
 		var canDivide = true;
-		if (Data.Numbers.Count > 1)
+		if (Data.SourceCodes.Count > 1)
 		{
-			canDivide = BarcodeUtilities.ContainsAllChars(Data.Numbers.GetRange(1, Data.Numbers.Count - 2), "-$:/.+0123456789");
+			canDivide = BarcodeUtilities.ContainsAllChars(Data.SourceCodes.GetRange(1, Data.SourceCodes.Count - 2), "-$:/.+0123456789");
 		}
 		if (!canDivide)
 			return false;
@@ -74,7 +74,7 @@ class CodabarEncoder : WideNarrowEncoder
 
 	protected override void Prepare()
 	{
-		var numbers = new List<int>(Data.Numbers);
+		var numbers = new List<int>(Data.SourceCodes);
 		var indexer = new List<int>(numbers);
 
 		if (!BarcodeUtilities.ContainsChar(numbers[0], "ABCD"))
@@ -86,7 +86,7 @@ class CodabarEncoder : WideNarrowEncoder
 			indexer.RemoveAt(0);
 		}
 
-		if (!BarcodeUtilities.ContainsChar(Data.Numbers[Data.Numbers.Count - 1], "ABCD"))
+		if (!BarcodeUtilities.ContainsChar(Data.SourceCodes[Data.SourceCodes.Count - 1], "ABCD"))
 		{
 			numbers.Add(GetStartStopChar(Stop));
 		}
@@ -95,19 +95,19 @@ class CodabarEncoder : WideNarrowEncoder
 			indexer.RemoveAt(indexer.Count - 1);
 		}
 
-		Data._Numbers = numbers;
-		Data.numIndexer = Data.partition(ShowStartStopInText ? numbers : indexer);
+		Data.AltCodes = numbers;
+		Data.EncodedText = Data.BuildText(ShowStartStopInText ? numbers : indexer);
 	}
 
 	protected override string EncodeText()
 	{
 		StringBuilder sb = new StringBuilder();
 
-		for (int i = 0; i < Data._Numbers.Count; i++)
+		for (int i = 0; i < Data.AltCodes.Count; i++)
 		{
-			var @char = Data._Numbers[i];
+			var @char = Data.AltCodes[i];
 			sb.Append(GetDefinitionChars((char)@char));
-			if (i < Data._Numbers.Count - 1)
+			if (i < Data.AltCodes.Count - 1)
 				sb.Append('4');
 		}
 

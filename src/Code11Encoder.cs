@@ -45,17 +45,17 @@ internal class Code11Encoder : WideNarrowEncoder
 
     protected override bool Validate()
     {
-        return BarcodeUtilities.ContainsAllChars(Data.m_Data, STR_ValidChars);
+        return BarcodeUtilities.ContainsAllChars(Data.SourceCodes, STR_ValidChars);
 
     }
 
     protected override void Prepare()
     {
-        var inputLength = Data.m_Data.Count;
+        var inputLength = Data.SourceCodes.Count;
 
         var InputString = "";
 
-        foreach (var in_char in Data.m_Data)
+        foreach (var in_char in Data.SourceCodes)
         {
             InputString = InputString + (char) in_char;
         }
@@ -77,7 +77,7 @@ internal class Code11Encoder : WideNarrowEncoder
             }
         }
 
-        Data.SetOutput(CheckDigit != Code11CheckDigitOptions.None, checksum, ShowCheckDigit);
+        Data.ExtendWithString(CheckDigit != Code11CheckDigitOptions.None, checksum, ShowCheckDigit);
     }
 
     protected override string EncodeText()
@@ -85,7 +85,7 @@ internal class Code11Encoder : WideNarrowEncoder
         var code = new StringBuilder(STR_StartEnd);
         code.Append("1");
 
-        var encodedData = CheckDigit != Code11CheckDigitOptions.None ? Data.m_DataWithChecksum : Data.m_Data;
+        var encodedData = CheckDigit != Code11CheckDigitOptions.None ? Data.ExtendedCodes : Data.SourceCodes;
 
         foreach (var bar in encodedData)
         {

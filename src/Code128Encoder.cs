@@ -57,13 +57,13 @@ internal class Code128Encoder : ModuleEncoder
         switch (Subset)
         {
             case Code128Subset.Auto:
-                return CheckForA(Data.m_Data);
+                return CheckForA(Data.SourceCodes);
             case Code128Subset.SubsetA:
-                return CheckForAandIsA(Data.m_Data);
+                return CheckForAandIsA(Data.SourceCodes);
             case Code128Subset.SubsetB:
-                return CheckForBandIsB(Data.m_Data);
+                return CheckForBandIsB(Data.SourceCodes);
             case Code128Subset.SubsetC:
-                return CheckForCandIsC(Data.m_Data);
+                return CheckForCandIsC(Data.SourceCodes);
             default:
                 throw new InvalidEnumArgumentException("Invalid Code128Subset");
 
@@ -80,16 +80,16 @@ internal class Code128Encoder : ModuleEncoder
         switch (Subset)
         {
             case Code128Subset.Auto:
-                output = EncodeAuto(Data.m_Data);
+                output = EncodeAuto(Data.SourceCodes);
                 break;
             case Code128Subset.SubsetA:
-                output = CreateSubA(Data.m_Data);
+                output = CreateSubA(Data.SourceCodes);
                 break;
             case Code128Subset.SubsetB:
-                output = CreateSubB(Data.m_Data);
+                output = CreateSubB(Data.SourceCodes);
                 break;
             case Code128Subset.SubsetC:
-                output = CreateSubC(Data.m_Data);
+                output = CreateSubC(Data.SourceCodes);
                 break;
             default:
                 throw new InvalidEnumArgumentException("Invalid Code128Subset");

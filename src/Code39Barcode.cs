@@ -83,7 +83,7 @@ internal class Code39Barcode : WideNarrowEncoder
     /// </summary>
     protected override bool Validate()
     {
-        return BarcodeUtilities.ContainsAllChars(base.Data.zv, StringResolver.Resolve("", 62915));
+        return BarcodeUtilities.ContainsAllChars(base.Data.SourceCodes, StringResolver.Resolve("", 62915));
     }
 
     /// <summary>
@@ -91,7 +91,7 @@ internal class Code39Barcode : WideNarrowEncoder
     /// </summary>
     protected override void Prepare()
     {
-        base.Data.ui(AddCheckDigit, ComputeCheckCharacter(), ShowCheckDigit);
+        base.Data.ExtendWithChar(AddCheckDigit, ComputeCheckCharacter(), ShowCheckDigit);
     }
 
     /// <summary>
@@ -102,7 +102,7 @@ internal class Code39Barcode : WideNarrowEncoder
         StringBuilder result = new StringBuilder();
         result.Append(EncodeCharacter('*'));
         result.Append(StringResolver.Resolve("", 59495));
-        List<int> sars = AddCheckDigit ? base.Data.zx : base.Data.zv;
+        List<int> sars = AddCheckDigit ? base.Data.ExtendedCodes : base.Data.SourceCodes;
         foreach (int c in sars)
         {
             result.Append(EncodeCharacter((char) c));
@@ -129,7 +129,7 @@ internal class Code39Barcode : WideNarrowEncoder
     private char ComputeCheckCharacter()
     {
         int checksum = 0;
-        foreach (int c in base.Data.zv)
+        foreach (int c in base.Data.SourceCodes)
         {
             checksum += StringResolver.Resolve("", 62915).IndexOf((char) c);
         }

@@ -6,12 +6,12 @@ internal class Code93Barcode : ModuleEncoder {
 	}
 
 	protected override bool Validate() {
-		return BarcodeUtilities.AllAscii(Data.Values);
+		return BarcodeUtilities.AllAscii(Data.SourceCodes);
 	}
 
 	protected override string EncodeText() {
 		System.Text.StringBuilder symbols = new System.Text.StringBuilder();
-		foreach (int value in Data.Values) {
+		foreach (int value in Data.SourceCodes) {
 			symbols.Append(FullAsciiTable[value]);
 		}
 		symbols.Append(StringResolver.Resolve("", 61304)[FirstCheckIndex(symbols)]);

@@ -9,18 +9,18 @@ internal class ExtendedCode39Barcode : Code39Barcode
 
     protected override bool Validate()
     {
-        return BarcodeUtilities.AllAscii(base.Data.zv);
+        return BarcodeUtilities.AllAscii(base.Data.SourceCodes);
     }
 
     protected override void Prepare()
     {
         StringBuilder sb = new StringBuilder();
-        foreach(int c in base.Data.zv)
+        foreach(int c in base.Data.SourceCodes)
         {
             sb.Append(ExpandCharacter(c));
         }
         char dch = ComputeCheckCharacter(sb.ToString());
-        base.Data.ui(AddCheckDigit, dch, ShowCheckDigit);
+        base.Data.ExtendWithChar(AddCheckDigit, dch, ShowCheckDigit);
     }
 
     protected override string EncodeText()
@@ -28,7 +28,7 @@ internal class ExtendedCode39Barcode : Code39Barcode
         StringBuilder sar = new StringBuilder();
         sar.Append(EncodeCharacter('*'));
         sar.Append(StringResolver.Resolve("", 59495));
-        System.Collections.Generic.List<int> re = AddCheckDigit ? base.Data.zx : base.Data.zv;
+        System.Collections.Generic.List<int> re = AddCheckDigit ? base.Data.ExtendedCodes : base.Data.SourceCodes;
         StringBuilder res = new StringBuilder();
         foreach (int c in re)
         {

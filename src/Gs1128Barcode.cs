@@ -32,7 +32,7 @@ internal class Gs1128Barcode : Code128Encoder {
 
 	protected override void Prepare() {
 		DecodeGs1Text();
-		Data.SetDisplayText(Gs1Text);
+		Data.ApplyMask(Gs1Text);
 	}
 
 	private bool DecodeGs1Text() {
@@ -52,22 +52,22 @@ internal class Gs1128Barcode : Code128Encoder {
 		}
 
 		string text = "";
-		int count = Data.Values.Count;
+		int count = Data.SourceCodes.Count;
 		int position = 0;
 		while (position < count) {
 			if (position + 2 >= count) {
 				return false;
 			}
 
-			int identifier = (Data.Values[position++] - 48) * 10 + (Data.Values[position++] - 48);
+			int identifier = (Data.SourceCodes[position++] - 48) * 10 + (Data.SourceCodes[position++] - 48);
 			System.Nullable<EncodingSymbol> entry = EntryTable.FindEntry(identifier);
 			if (!entry.HasValue && position + 1 < count) {
-				identifier = identifier * 10 + (Data.Values[position++] - 48);
+				identifier = identifier * 10 + (Data.SourceCodes[position++] - 48);
 				entry = EntryTable.FindEntry(identifier);
 			}
 
 			if (!entry.HasValue && position + 1 < count) {
-				identifier = identifier * 10 + (Data.Values[position++] - 48);
+				identifier = identifier * 10 + (Data.SourceCodes[position++] - 48);
 				entry = EntryTable.FindEntry(identifier);
 			}
 
@@ -78,7 +78,7 @@ internal class Gs1128Barcode : Code128Encoder {
 			int length = 0;
 			EncodingSymbol symbol = entry.Value;
 			if (symbol.IsUnlisted) {
-				while (position < count && Data.Values[position++] != 1001) {
+				while (position < count && Data.SourceCodes[position++] != 1001) {
 					length++;
 				}
 			} else {
@@ -116,7 +116,7 @@ internal class Gs1128Barcode : Code128Encoder {
 	}
 
 	protected override string EncodeText() {
-		System.Collections.Generic.List<int> values = new System.Collections.Generic.List<int>(Data.Values);
+		System.Collections.Generic.List<int> values = new System.Collections.Generic.List<int>(Data.SourceCodes);
 		values.Insert(0, 1001);
 		string symbols = Code128Encoder.EncodeAuto(values);
 		System.Text.StringBuilder result = new System.Text.StringBuilder();

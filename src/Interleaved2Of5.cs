@@ -85,28 +85,28 @@ class Interleaved2Of5Symbol : WideNarrowEncoder
         if (_insertLeadingZero == false)
         {
             // enforce even length if leading 0 not allowed
-            bool evenLen = BarcodeUtilities.IsEven(Data.EncodedData.Count);
+            bool evenLen = BarcodeUtilities.IsEven(Data.SourceCodes.Count);
             if (evenLen && AddCheckDigit) return false;
             if (!evenLen && !AddCheckDigit) return false;
         }
-        return BarcodeUtilities.ContainsAllChars(Data.EncodedData, StringResolver.Resolve("", 63215));
+        return BarcodeUtilities.ContainsAllChars(Data.SourceCodes, StringResolver.Resolve("", 63215));
     }
     /// <summary>
     /// Adjusts the encoded data to conform to the options in effect
     /// </summary>
     protected override void Prepare()
     {
-        bool evenLen = BarcodeUtilities.IsEven(Data.EncodedData.Count);
+        bool evenLen = BarcodeUtilities.IsEven(Data.SourceCodes.Count);
         if (_insertLeadingZero)
         {
             // insert leading zero is enabled, add a zero if the length
             // including any check digit would be odd
             if ((evenLen && AddCheckDigit) || (!evenLen && !AddCheckDigit))
             {
-                Data.UpdateBarCodeText("0" + Data.BarCodeText, true);
+                Data.SetSource("0" + Data.SourceText, true);
             }
         }
-        Data.SetChecksum(AddCheckDigit, GetCheckDigit(), ShowCheckDigit);
+        Data.ExtendWithChar(AddCheckDigit, GetCheckDigit(), ShowCheckDigit);
     }
     /// <summary>
     /// Generates the bar code sequence
@@ -119,7 +119,7 @@ class Interleaved2Of5Symbol : WideNarrowEncoder
         StringBuilder sb1 = new StringBuilder();
         StringBuilder sb2 = new StringBuilder();
         // check the options flag to decide
-        List<int> dataValsToProcess = (AddCheckDigit) ? Data.EncodedDataWithCheckDigit : Data.EncodedData;
+        List<int> dataValsToProcess = (AddCheckDigit) ? Data.ExtendedCodes : Data.SourceCodes;
         for (int i = 0; i < dataValsToProcess.Count; i++)
         {
             // make sure each value is translated to a real digit
@@ -151,9 +151,9 @@ class Interleaved2Of5Symbol : WideNarrowEncoder
         // subtract sum from next highest multiple of 10 to get check digit
         int sum = 0;
         bool isEven = true;
-        for (int i = Data.EncodedData.Count - 1; i >= 0; i--)
+        for (int i = Data.SourceCodes.Count - 1; i >= 0; i--)
         {
-            int theValue = (Data.EncodedData[i] - 0x30);
+            int theValue = (Data.SourceCodes[i] - 0x30);
             sum += isEven ? (theValue * 3) : theValue;
             isEven = !isEven;
         }
@@ -227,14 +227,14 @@ class Standard2Of5Symbol : WideNarrowEncoder
     protected override bool Validate()
     {
         // enforce all digits for standard 2 of 5
-        return BarcodeUtilities.ContainsAllChars(Data.EncodedData, StringResolver.Resolve("", 63215));
+        return BarcodeUtilities.ContainsAllChars(Data.SourceCodes, StringResolver.Resolve("", 63215));
     }
     /// <summary>
     /// Adjusts the encoded data to conform to the options in effect
     /// </summary>
     protected override void Prepare()
     {
-        Data.SetChecksum(AddCheckDigit, GetCheckDigit(), ShowCheckDigit);
+        Data.ExtendWithChar(AddCheckDigit, GetCheckDigit(), ShowCheckDigit);
     }
     /// <summary>
     /// Generates the bar code sequence
@@ -246,7 +246,7 @@ class Standard2Of5Symbol : WideNarrowEncoder
         // total character count must flow through the encode process
         StringBuilder sb = new StringBuilder(S2O5StartCode);
         // add the check digit option
-        List<int> dataValsToProcess = (AddCheckDigit) ? Data.EncodedDataWithCheckDigit : Data.EncodedData;
+        List<int> dataValsToProcess = (AddCheckDigit) ? Data.ExtendedCodes : Data.SourceCodes;
         foreach (int theVar in dataValsToProcess)
         {
             sb.Append(SubsetOfCode128A[theVar - 0x30]);
@@ -266,9 +266,9 @@ class Standard2Of5Symbol : WideNarrowEncoder
         // subtract sum from next highest multiple of 10 to get check digit
         int sum = 0;
         bool isEven = true;
-        for (int i = Data.EncodedData.Count - 1; i >= 0; i--)
+        for (int i = Data.SourceCodes.Count - 1; i >= 0; i--)
         {
-            int theValue = (Data.EncodedData[i] - 0x30);
+            int theValue = (Data.SourceCodes[i] - 0x30);
             sum += isEven ? (theValue * 3) : theValue;
             isEven = !isEven;
         }

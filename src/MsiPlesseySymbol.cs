@@ -67,7 +67,7 @@ class MsiPlesseySymbol : WideNarrowEncoder
     protected override bool Validate()
     {
         // enforce all digits for msi/plessey
-        return BarcodeUtilities.ContainsAllChars(Data.EncodedData, StringResolver.Resolve("", 63215));
+        return BarcodeUtilities.ContainsAllChars(Data.SourceCodes, StringResolver.Resolve("", 63215));
     }
     /// <summary>
     /// Adjusts the encoded data to conform to the options in effect
@@ -78,7 +78,7 @@ class MsiPlesseySymbol : WideNarrowEncoder
         // if the algorithm is not none, determine how many check digits are required
         // create the check digit string
         string cString = "";
-        foreach (int val in Data.EncodedData)
+        foreach (int val in Data.SourceCodes)
         {
             cString = cString + (char)val;
         }
@@ -97,7 +97,7 @@ class MsiPlesseySymbol : WideNarrowEncoder
                 checkStr = checkStr + cd2;
             }
         }
-        Data.SetChecksum(CheckDigit != MsiPlesseyCheckDigit.None,
+        Data.ExtendWithString(CheckDigit != MsiPlesseyCheckDigit.None,
             checkStr, ShowCheckDigit);
     }
     /// <summary>
@@ -110,7 +110,7 @@ class MsiPlesseySymbol : WideNarrowEncoder
         // encode it as 4 binary bits.
         StringBuilder sb = new StringBuilder(MsiPlesseyStartCode); 
         List<int> dataValsToProcess =
-            (CheckDigit != MsiPlesseyCheckDigit.None) ? Data.EncodedDataWithCheckDigit : Data.EncodedData;
+            (CheckDigit != MsiPlesseyCheckDigit.None) ? Data.ExtendedCodes : Data.SourceCodes;
         foreach (int val in dataValsToProcess)
         {
             sb.Append(MsiPlesseyCodewords[val - 0x30]);

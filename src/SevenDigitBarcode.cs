@@ -31,25 +31,25 @@ internal class SevenDigitBarcode : LinearBarcode
 	
 	protected override void Prepare()
 	{
-		int len = Data.DataToEncode.Length;
+		int len = Data.EncodedText.Length;
 		if (len == 7 && CheckDigitMissing)
-			Data.SetDataToEncode(Data.DataToEncode.Substring(0, 7) + ComputeCheckDigit(7), false);
+			Data.SetSource(Data.EncodedText.Substring(0, 7) + ComputeCheckDigit(7), false);
 		else if (len == 8 && CheckDigitPresent)
-			Data.SetDataToEncode(Data.DataToEncode.Substring(0, 7) + ComputeCheckDigit(7), false);
+			Data.SetSource(Data.EncodedText.Substring(0, 7) + ComputeCheckDigit(7), false);
 	}
 
 	protected override bool Validate()
 	{
-		if (BarcodeUtilities.IsDigitString(Data.DataToEncode) == false)
+		if (BarcodeUtilities.IsDigitString(Data.EncodedText) == false)
 			return false;
 
-		if (Data.DataToEncode.Length == 7 && CheckDigitMissing)
+		if (Data.EncodedText.Length == 7 && CheckDigitMissing)
 			return true;
-		else if (Data.DataToEncode.Length == 8)
+		else if (Data.EncodedText.Length == 8)
 		{
 			if (CheckDigitPresent)
 				return true;
-			else if (Data.DataToEncode[7] == this.ComputeCheckDigit(7)[0])
+			else if (Data.EncodedText[7] == this.ComputeCheckDigit(7)[0])
 				return true;
 			else
 				return false;
@@ -60,7 +60,7 @@ internal class SevenDigitBarcode : LinearBarcode
 
 	protected override string EncodeText()
 	{
-		string ModuleData = Data.DataToEncode;
+		string ModuleData = Data.EncodedText;
 
 		System.Text.StringBuilder sb = new System.Text.StringBuilder();
 

@@ -30,7 +30,7 @@ internal class TwelveDigitAddOnBarcode : LinearBarcode
 
 	public TwelveDigitAddOnBarcode(BarcodeRenderer renderer) : base(renderer)
 	{
-		switch (renderer.Data.DataToEncode.Length)
+		switch (renderer.Data.EncodedText.Length)
 		{
 			case 15:
 				AddOnMode = AddOnOptions.Add2;
@@ -55,17 +55,17 @@ internal class TwelveDigitAddOnBarcode : LinearBarcode
 		else if (AddOnMode == AddOnOptions.Add5)
 			addonsTotal = 5;
 
-		int len = Data.DataToEncode.Length;
+		int len = Data.EncodedText.Length;
 
 		if (len == 12 + addonsTotal && CheckDigitMissing)
-			Data.SetDataToEncode(Data.DataToEncode.Substring(0, 12) + ComputeCheckDigit(12) + Data.DataToEncode.Substring(len - addonsTotal), false);
+			Data.SetSource(Data.EncodedText.Substring(0, 12) + ComputeCheckDigit(12) + Data.EncodedText.Substring(len - addonsTotal), false);
 		else if (len == 13 + addonsTotal && CheckDigitPresent)
-			Data.SetDataToEncode(Data.DataToEncode.Substring(0, 12) + ComputeCheckDigit(12) + Data.DataToEncode.Substring(len - addonsTotal), false);
+			Data.SetSource(Data.EncodedText.Substring(0, 12) + ComputeCheckDigit(12) + Data.EncodedText.Substring(len - addonsTotal), false);
 	}
 
 	protected override bool Validate()
 	{
-		if (BarcodeUtilities.IsDigitString(Data.DataToEncode) == false)
+		if (BarcodeUtilities.IsDigitString(Data.EncodedText) == false)
 			return false;
 
 		int addonsTotal = 0;
@@ -75,7 +75,7 @@ internal class TwelveDigitAddOnBarcode : LinearBarcode
 		else if (AddOnMode == AddOnOptions.Add5)
 			addonsTotal = 5;
 
-		int len = Data.DataToEncode.Length;
+		int len = Data.EncodedText.Length;
 		if ((len == 12 + addonsTotal) && CheckDigitMissing)
 			return true;
 		else if ((len == 13 + addonsTotal) && CheckDigitPresent)
@@ -86,7 +86,7 @@ internal class TwelveDigitAddOnBarcode : LinearBarcode
 
 	protected override string EncodeText()
 	{
-		string ModuleData = Data.DataToEncode;
+		string ModuleData = Data.EncodedText;
 
 		System.Text.StringBuilder sb = new System.Text.StringBuilder();
 
