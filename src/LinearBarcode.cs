@@ -56,7 +56,7 @@ internal abstract class LinearBarcode : BarcodeEncoderBase, IBarElementSet
 	}
 
 	// Final symbol width including add-ons
-	public double TotalWidth2
+	public double TotalWidth
 	{
 		get
 		{
@@ -70,6 +70,26 @@ internal abstract class LinearBarcode : BarcodeEncoderBase, IBarElementSet
 					return Units + AddOnSpacing + TrailingSpacing;
 			}
 		}
+	}
+
+	public BarElement[] Elements
+	{
+		get { return GuardRanges; }
+	}
+
+	public int ElementCount
+	{
+		get { return LeadingDigits; }
+	}
+
+	public double Height
+	{
+		get { return context.Options.BarcodeHeight.ToPixels(); }
+	}
+
+	public double Scale
+	{
+		get { return context.Options.XDimension.ToPixels(); }
 	}
 
 	public double ShortBarOffset
@@ -168,7 +188,7 @@ internal abstract class LinearBarcode : BarcodeEncoderBase, IBarElementSet
 
 	protected string ComputeCheckDigit(int prevLength, string prevEncodableData_ = null)
 	{
-		string prevEncodableData = prevEncodableData_ ?? Data.DataToEncode.Substring(0, prevLength);
+		string prevEncodableData = prevEncodableData_ ?? Data.EncodedText.Substring(0, prevLength);
 
 		int even = 0;
 		for (int i = 0; i < prevLength; i++)
