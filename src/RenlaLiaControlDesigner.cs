@@ -22,7 +22,7 @@ internal class RenlaLiaControlDesigner : ControlDesigner  {
 				get
 				{
 						RenlaLiaControl control = this.Component as RenlaLiaControl;
-						if (control.Rotate == RotateDegrees.Rotate0 || control.Rotate == RotateDegrees.Rotate180)
+						if (control.Rotate == RotateDegrees.None || control.Rotate == RotateDegrees.Rotate180)
 						{
 								return base.SelectionRules & ~(SelectionRules.LeftSizeable | SelectionRules.RightSizeable);
 						}
