@@ -1,3 +1,4 @@
+using RenlaLia.WinForms.Properties;
 using System;
 using System.ComponentModel;
 using System.Drawing.Design;
