@@ -130,7 +130,7 @@ namespace RenlaLia.Design
 
 				private void UnitOfMeasureEditorForm_Load(object sender, EventArgs e)
 				{
-					
+					cbType.SelectedItem = _type;
 				}
 
 				protected override void Dispose(bool disposing)
