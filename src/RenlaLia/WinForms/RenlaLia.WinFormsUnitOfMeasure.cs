@@ -29,6 +29,11 @@ namespace RenlaLia.WinForms
 
 				#region fields
 				/// <summary>
+				/// The empty UnitOfMeasure, equal to UnitOfMeasure( string.Empty )
+				/// </summary>
+				public static readonly UnitOfMeasure Empty = new UnitOfMeasure();
+
+				/// <summary>
 				/// Type of UnitOfMeasure (pixel, inch, etc)
 				/// </summary>
 				private readonly UnitOfMeasureType type;
