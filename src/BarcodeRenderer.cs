@@ -153,6 +153,8 @@ internal class BarcodeRenderer {
                 regions = graphics.MeasureCharacterRanges(StringResolver.Resolve("", 63390), font, bounds, format);
 
                 bounds = regions[0].GetBounds(graphics);
+                regions[0].Dispose();
+                format.Dispose();
 
                 size = new SizeF(bounds.Width + 2F, bounds.Height + 0);
             }
@@ -212,7 +214,6 @@ internal class BarcodeRenderer {
         }
 
         result = new MemoryStream();
-        result.Position = 0;
 
         using (Bitmap bitmap = new Bitmap((int)width, (int)height)) {
             using (Graphics graphics = Graphics.FromImage(bitmap)) {
@@ -220,6 +221,7 @@ internal class BarcodeRenderer {
                 bitmap.Save(result, format);
             }
         }
+        result.Position = 0;
         return result;
     }
 
@@ -1062,6 +1064,8 @@ internal class BarcodeRenderer {
         regions = graphics.MeasureCharacterRanges(text, font, bounds, format);
 
         bounds = regions[0].GetBounds(graphics);
+        regions[0].Dispose();
+        format.Dispose();
 
         return new SizeF(bounds.Right + 1, bounds.Bottom + 1);
     }

@@ -1,6 +1,7 @@
 using System.ComponentModel.Design;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
@@ -35,8 +36,10 @@ namespace RenlaLia.WinForms.Tests
                 : format == ImageFileFormat.Gif ? ImageFormat.Gif : ImageFormat.Jpeg;
             using (RenlaLiaControl control = new RenlaLiaControl { ImageFileFormat = format })
             using (Image image = control.CreateImage())
+            using (MemoryStream stream = new BarcodeRenderer(control).RenderToStream())
             {
                 Assert.Equal(expected.Guid, image.RawFormat.Guid);
+                Assert.NotEqual(-1, stream.ReadByte());
             }
         }
 
