@@ -107,7 +107,7 @@ namespace RenlaLia.WinForms.Tests
         [InlineData(typeof(CodabarOptions), "C,D,False,2.5", "C,D,False")]
         [InlineData(typeof(Code11Options), "Two,False", "Two")]
         [InlineData(typeof(Code39Options), "True,False,2.5", "True,False")]
-        [InlineData(typeof(Interleaved2Of5Options), "True,False,Rectangle,3px,False,2.5", "True,False,Rectangle")]
+        [InlineData(typeof(Interleaved2Of5Options), "True,False,Rectangle,1.5in,False,2.5", "True,False,Rectangle")]
         [InlineData(typeof(MsiPlesseyOptions), "Mod1010,False", "Mod1010")]
         [InlineData(typeof(Standard2Of5Options), "True,False,2.5", "True,False")]
         public void OptionsConverterRoundTrips(Type optionsType, string text, string tooFewFields)
@@ -118,6 +118,9 @@ namespace RenlaLia.WinForms.Tests
             Assert.IsType(optionsType, options);
             Assert.Equal(text, converter.ConvertToInvariantString(options));
             Assert.Throws<ArgumentException>(() => converter.ConvertFromInvariantString(tooFewFields));
+            CultureInfo commaDecimals = new CultureInfo("de-DE");
+            string localText = converter.ConvertToString(null, commaDecimals, options);
+            Assert.Equal(text, converter.ConvertToInvariantString(converter.ConvertFromString(null, commaDecimals, localText)));
 
             InstanceDescriptor descriptor = (InstanceDescriptor)converter.ConvertTo(options, typeof(InstanceDescriptor));
             Assert.Equal(text, converter.ConvertToInvariantString(descriptor.Invoke()));

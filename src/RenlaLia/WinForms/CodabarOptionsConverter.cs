@@ -64,7 +64,7 @@ namespace RenlaLia.WinForms
                         (CodabarStartStopChar)startStopConverter.ConvertFromString(context, culture, arrayValue[0]),
                         (CodabarStartStopChar)startStopConverter.ConvertFromString(context, culture, arrayValue[1]),
                         (bool)showStartStopConverter.ConvertFromString(context, culture, arrayValue[2]),
-                        (double)wtnConverter.ConvertFromString(context, culture, arrayValue[3]));
+                        (double)wtnConverter.ConvertFromString(context, CultureInfo.InvariantCulture, arrayValue[3]));
                 }
                 else
                 {
@@ -100,7 +100,7 @@ namespace RenlaLia.WinForms
                                 startStopConverter.ConvertToString(context, culture, options.StartChar),
                                 startStopConverter.ConvertToString(context, culture, options.StopChar),
                                 showStartStopConverter.ConvertToString(context, culture, options.ShowStartStopInText),
-                                wtnConverter.ConvertToString(context, culture, options.WideToNarrowRatio)
+                                wtnConverter.ConvertToString(context, CultureInfo.InvariantCulture, options.WideToNarrowRatio)
                             });
             }
 

@@ -40,7 +40,7 @@ namespace RenlaLia.WinForms
 					var result = new Code39Options();
 					result.AddCheckDigit = (bool)bool_tc.ConvertFromString(context, culture, array[0]);
 					result.ShowCheckDigit = (bool)bool_tc.ConvertFromString(context, culture, array[1]);
-					result.WideToNarrowRatio = (double)double_tc.ConvertFromString(context, culture, array[2]);
+					result.WideToNarrowRatio = (double)double_tc.ConvertFromString(context, System.Globalization.CultureInfo.InvariantCulture, array[2]);
 					return result;
 				}
 				throw new ArgumentException(Resources.Code39OptionsConverter_invalid_arg);
@@ -68,7 +68,7 @@ namespace RenlaLia.WinForms
 					new string[] {
 						bool_tc.ConvertToString(context, culture, cast_val.AddCheckDigit),
 						bool_tc.ConvertToString(context, culture, cast_val.ShowCheckDigit),
-						double_tc.ConvertToString(context, culture, cast_val.WideToNarrowRatio)
+						double_tc.ConvertToString(context, System.Globalization.CultureInfo.InvariantCulture, cast_val.WideToNarrowRatio)
 					});
 			}
 			else if (destinationType == typeof(System.ComponentModel.Design.Serialization.InstanceDescriptor))

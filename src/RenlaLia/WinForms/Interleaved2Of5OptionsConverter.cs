@@ -58,7 +58,7 @@ namespace RenlaLia.WinForms
         /// Converts the given object to the converter's native type
         /// </summary>
         /// <param name="context">An <see cref="System.ComponentModel.ITypeDescriptorContext"/> that provides a format context</param>
-        /// <param name="culture">A <see cref="System.Globalization.CultureInfo"/> that specifies the culture to represent the number</param>
+        /// <param name="culture">A <see cref="System.Globalization.CultureInfo"/> for the flags; the bearer bars width and the ratio are always read in the invariant culture</param>
         /// <param name="value">The value to convert from a string</param>
         /// <returns>A Interleaved2Of5Options object built from the given string</returns>
         public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
@@ -82,9 +82,9 @@ namespace RenlaLia.WinForms
                     result.AddCheckDigit = (bool)boolConverter.ConvertFromString(context, culture, parts[0]);
                     result.ShowCheckDigit = (bool)boolConverter.ConvertFromString(context, culture, parts[1]);
                     result.BearerBars = (Interleaved2Of5BearerBars)bearerBarsConverter.ConvertFromString(context, culture, parts[2]);
-                    result.BearerBarsWidth = (UnitOfMeasure)uomConverter.ConvertFromString(context, culture, parts[3]);
+                    result.BearerBarsWidth = (UnitOfMeasure)uomConverter.ConvertFromString(context, CultureInfo.InvariantCulture, parts[3]);
                     result.InsertLeadingZero = (bool)boolConverter.ConvertFromString(context, culture, parts[4]);
-                    result.WideToNarrowRatio = (double)doubleConverter.ConvertFromString(context, culture, parts[5]);
+                    result.WideToNarrowRatio = (double)doubleConverter.ConvertFromString(context, CultureInfo.InvariantCulture, parts[5]);
                     return result;
                 }
                 throw new ArgumentException("Interleaved2Of5Converter.ConvertFrom expected 6 constructor parameters",
@@ -120,9 +120,9 @@ namespace RenlaLia.WinForms
                     boolConverter.ConvertToString(context, culture, settings.AddCheckDigit),
                     boolConverter.ConvertToString(context, culture, settings.ShowCheckDigit),
                     bearerBarsConverter.ConvertToString(context, culture, settings.BearerBars),
-                    uomConverter.ConvertToString(context, culture, settings.BearerBarsWidth),
+                    uomConverter.ConvertToString(context, CultureInfo.InvariantCulture, settings.BearerBarsWidth),
                     boolConverter.ConvertToString(context, culture, settings.InsertLeadingZero),
-                    doubleConverter.ConvertToString(context, culture, settings.WideToNarrowRatio)
+                    doubleConverter.ConvertToString(context, CultureInfo.InvariantCulture, settings.WideToNarrowRatio)
                     };
                 return string.Join(sep, strs);
             }

@@ -159,7 +159,7 @@ namespace RenlaLia.WinForms
 					Standard2Of5Options Value = new Standard2Of5Options();
 					Value.AddCheckDigit = (bool)boolConv.ConvertFromString(context, culture, splitted[0]);
 					Value.ShowCheckDigit = (bool)boolConv.ConvertFromString(context, culture, splitted[1]);
-					Value.WideToNarrowRatio = (double)doubleConv.ConvertFromString(context, culture, splitted[2]);
+					Value.WideToNarrowRatio = (double)doubleConv.ConvertFromString(context, System.Globalization.CultureInfo.InvariantCulture, splitted[2]);
 					return Value;
 				}
 
@@ -185,7 +185,7 @@ namespace RenlaLia.WinForms
 					new string[]{
 						boolConv.ConvertToString(context, culture, options.AddCheckDigit),
 						boolConv.ConvertToString(context, culture, options.ShowCheckDigit),
-						dblConv.ConvertToString(context, culture, options.WideToNarrowRatio)
+						dblConv.ConvertToString(context, System.Globalization.CultureInfo.InvariantCulture, options.WideToNarrowRatio)
 				});
 			}
 
