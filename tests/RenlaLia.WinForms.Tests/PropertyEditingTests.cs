@@ -61,6 +61,8 @@ namespace RenlaLia.WinForms.Tests
 
             Assert.Equal(96.0, UnitOfMeasure.Parse("25.4mm", invariant).ToPixels(), 4);
             Assert.Equal(96.0, UnitOfMeasure.Parse("72pt", invariant).ToPixels(), 6);
+            Assert.Equal(new UnitOfMeasure(12, UnitOfMeasureType.Point),
+                new UnitOfMeasure(new System.Web.UI.WebControls.Unit(1, System.Web.UI.WebControls.UnitType.Pica)));
 
             Assert.Throws<FormatException>(() => UnitOfMeasure.Parse("in", invariant));
             Assert.Throws<ArgumentOutOfRangeException>(() => UnitOfMeasure.Parse("5yd", invariant));

@@ -232,7 +232,7 @@ namespace RenlaLia.WinForms
 										break;
 								case System.Web.UI.WebControls.UnitType.Pica:
 										type = UnitOfMeasureType.Point;
-										value = unit.Value / 12d;
+										value = unit.Value * 12d;
 										break;
 								default:
 										throw new InvalidEnumArgumentException();
@@ -500,7 +500,7 @@ namespace RenlaLia.WinForms
 				/// </summary>
 				/// <returns>UnitOfMeasures hashcode</returns>
 				public override int GetHashCode() {
-						return (this.type.GetHashCode() ^ this.value.GetHashCode());
+						return this.type.GetHashCode();
 				}
 
 				/// <summary>
