@@ -206,7 +206,7 @@ namespace RenlaLia.WinForms
 
 		public override int GetHashCode()
 		{
-			return AddCheckDigit.GetHashCode() ^ ShowCheckDigit.GetHashCode() ^ BearerBars.GetHashCode() ^ BearerBarsWidth.GetHashCode() ^ InsertLeadingZero.GetHashCode() ^ WideToNarrowRatio.GetHashCode();
+			return AddCheckDigit.GetHashCode() ^ ShowCheckDigit.GetHashCode() ^ BearerBars.GetHashCode() ^ BearerBarsWidth.GetHashCode() ^ InsertLeadingZero.GetHashCode();
 		}
 
 

@@ -158,8 +158,7 @@ namespace RenlaLia.WinForms
 		public override int
 		GetHashCode()
 		{
-			return AddCheckDigit.GetHashCode() ^ ShowCheckDigit.GetHashCode() 
-				^ WideToNarrowRatio.GetHashCode();
+			return AddCheckDigit.GetHashCode() ^ ShowCheckDigit.GetHashCode();
 		}
 
 
