@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.ComponentModel.Design.Serialization;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
@@ -27,8 +28,12 @@ namespace RenlaLia.WinForms.Tests
             public void CloseDropDown() { }
             public void DropDownControl(Control control) { }
 
+            public string Typed { get; set; }
+
             public DialogResult ShowDialog(Form dialog)
             {
+                if (Typed != null)
+                    dialog.Shown += (sender, e) => dialog.Controls.OfType<TextBox>().Single().Text = Typed;
                 dialog.Shown += (sender, e) => dialog.DialogResult = DialogResult.OK;
                 return dialog.ShowDialog();
             }
@@ -43,6 +48,9 @@ namespace RenlaLia.WinForms.Tests
             object edited = new UnitOfMeasureEditor().EditValue(host, host, inches);
 
             Assert.Equal(inches, edited);
+
+            host.Typed = "not a number";
+            Assert.Equal(inches, new UnitOfMeasureEditor().EditValue(host, host, inches));
         }
 
         [Fact]

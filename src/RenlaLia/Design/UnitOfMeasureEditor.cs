@@ -26,6 +26,7 @@ namespace RenlaLia.Design
 										{
 												value = form.GetValue();
 										}
+										form.Dispose();
 								}
 						}
 						return base.EditValue(context, provider, value);

@@ -32,7 +32,7 @@ namespace RenlaLia.Design
 				}
 
 				public UnitOfMeasure GetValue() {
-						UnitOfMeasure unit = new UnitOfMeasure(double.Parse(txtValue.Text), (UnitOfMeasureType)Enum.Parse(typeof(UnitOfMeasureType), cbType.SelectedValue.ToString()));
+						UnitOfMeasure unit = new UnitOfMeasure(double.TryParse(txtValue.Text, out double number) ? number : _value, (UnitOfMeasureType)Enum.Parse(typeof(UnitOfMeasureType), cbType.SelectedValue.ToString()));
 						return unit;
 				}
 
