@@ -7,7 +7,7 @@ using System.Text;
 
 class CodabarEncoder : WideNarrowEncoder
 {
-	const string validChars = "1234567890ABCDabcd-$:/.+";
+	const string validChars = "0123456789-$:/.+ABCDabcd";
 
 	bool showStartStopInText;
 	CodabarStartStopChar start;
@@ -108,7 +108,7 @@ class CodabarEncoder : WideNarrowEncoder
 			var @char = Data.AltCodes[i];
 			sb.Append(GetDefinitionChars((char)@char));
 			if (i < Data.AltCodes.Count - 1)
-				sb.Append('4');
+				sb.Append('n');
 		}
 
 		return sb.ToString();
@@ -119,8 +119,8 @@ class CodabarEncoder : WideNarrowEncoder
 				"nnnnwwn",
 				"nnnwnnw",
 				"wwnnnnn",
-				"nnwnnww",
-				"wnnnnww",
+				"nnwnnwn",
+				"wnnnnwn",
 				"nwnnnnw",
 				"nwnnwnn",
 				"nwwnnnn",
@@ -129,16 +129,16 @@ class CodabarEncoder : WideNarrowEncoder
 				"nnwwnnn",
 				"wnnnwnw",
 				"wnwnnnw",
-				"nnnwwnn",
-				"nnwwnnn",
-				"wnnnwnw",
-				"wnwnnnw",
-				"nnnwnnw",
-				"nnnwwnn",
-				"nnwwnnn",
-				"nwnnwnn",
-				"nnnwnnw",
-				"nnnwwnn"
+				"wnwnwnn",
+				"nnwnwnw",
+				"nnwwnwn",
+				"nwnwnnw",
+				"nnnwnww",
+				"nnnwwwn",
+				"nnwwnwn",
+				"nwnwnnw",
+				"nnnwnww",
+				"nnnwwwn"
 	};
 
 	private static string GetDefinitionChars(char c)
