@@ -13,11 +13,11 @@ internal class Code11Encoder : WideNarrowEncoder
 
     private static readonly string[] BarCodes = new[]
                                                     {
-                                                        "111211", "211211", "121211", "221111", "112211", "212111",
-                                                        "122111", "111221", "211121", "211111", "112111"
+                                                        "nnnnw", "wnnnw", "nwnnw", "wwnnn", "nnwnw", "wnwnn",
+                                                        "nwwnn", "nnnww", "wnnwn", "wnnnn", "nnwnn"
                                                     };
 
-    private const string STR_StartEnd = "112211";
+    private const string STR_StartEnd = "nnwwn";
     private const string STR_ValidChars = "0123456789-";
     private Code11CheckDigitOptions _digits;
     #endregion
@@ -83,7 +83,7 @@ internal class Code11Encoder : WideNarrowEncoder
     protected override string EncodeText()
     {
         var code = new StringBuilder(STR_StartEnd);
-        code.Append("1");
+        code.Append("n");
 
         var encodedData = CheckDigit != Code11CheckDigitOptions.None ? Data.ExtendedCodes : Data.SourceCodes;
 
@@ -91,7 +91,7 @@ internal class Code11Encoder : WideNarrowEncoder
         {
 
             code.Append(BarCodes[STR_ValidChars.IndexOf((char) bar)]);
-            code.Append("1");
+            code.Append("n");
 
         }
         code.Append(STR_StartEnd);
