@@ -169,16 +169,16 @@ class Standard2Of5Symbol : WideNarrowEncoder
     #region Constants
     private static readonly string[] SubsetOfCode128A =
     {
-        "wnwnnn", // 0
-        "wnnnwn", // 1
-        "nnwnwn", // 2
-        "wwnnnn", // 3
-        "nwwnnn", // 4
-        "wnwnnn", // 5
-        "wwwnnn", // 6
-        "nnnwwn", // 7
-        "wnnwnn", // 8
-        "nwnwnn" // 9
+        "nnnnwnwnnn", // 0
+        "wnnnnnnnwn", // 1
+        "nnwnnnnnwn", // 2
+        "wnwnnnnnnn", // 3
+        "nnnnwnnnwn", // 4
+        "wnnnwnnnnn", // 5
+        "nnwnwnnnnn", // 6
+        "nnnnnnwnwn", // 7
+        "wnnnnnwnnn", // 8
+        "nnwnnnwnnn" // 9
     };
     private const string S2O5StartCode = "wnwnnn"; // start code
     private const string S2O5EndCode = "wnnnw"; // end code
