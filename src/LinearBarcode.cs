@@ -218,7 +218,7 @@ internal abstract class LinearBarcode : BarcodeEncoderBase, IBarElementSet
 			sb_.Append((rndrPattern[j] == 'A') ? LeftOddPatterns[BarcodeUtilities.DigitValue(addOnStr[j])] : LeftEvenPatterns[BarcodeUtilities.DigitValue(addOnStr[j])]);
 
 			if (j == 0)
-				sb_.Append('1'); // Implicit unit width separator
+				sb_.Append("11"); // Delineator: a narrow space and a narrow bar
 		}
 	}
 
@@ -238,13 +238,13 @@ internal abstract class LinearBarcode : BarcodeEncoderBase, IBarElementSet
 			sb_.Append((renderingPattern5Chars[i] == 'A') ? LeftOddPatterns[BarcodeUtilities.DigitValue(addOnStr[i])] : LeftEvenPatterns[BarcodeUtilities.DigitValue(addOnStr[i])]);
 
 			if (i < 4)
-				sb_.Append('1'); // Implicit unit width separator
+				sb_.Append("11"); // Delineator: a narrow space and a narrow bar
 		}
 	}
 
 	#endregion
 
-	protected static readonly string[] LeftOddPatterns = { "0001101", "0011001", "0010011", "0111101", "0100011", "0110001", "0101111", "0111011", "0110111", "0001011" };
-	protected static readonly string[] LeftEvenPatterns = { "0100111", "0110011", "0011011", "0100001", "0011101", "0111001", "0000101", "0010001", "0001001", "0010111" };
-	protected static readonly string[] RightPatterns = { "0001101", "0011001", "0010011", "0111101", "0100011", "0110001", "0101111", "0111011", "0110111", "0001011" };
+	protected static readonly string[] LeftOddPatterns = { "3211", "2221", "2122", "1411", "1132", "1231", "1114", "1312", "1213", "3112" };
+	protected static readonly string[] LeftEvenPatterns = { "1123", "1222", "2212", "1141", "2311", "1321", "4111", "2131", "3121", "2113" };
+	protected static readonly string[] RightPatterns = { "3211", "2221", "2122", "1411", "1132", "1231", "1114", "1312", "1213", "3112" };
 }
