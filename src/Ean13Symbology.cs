@@ -12,9 +12,11 @@ class Ean13Symbology : LinearBarcode {
 
     public Ean13Symbology(BarcodeRenderer sm) : base(sm) {
         switch (sm.Data.EncodedText.Length) {
+            case 13:
             case 14:
                 AddOnMode = AddOnOptions.Add2;
                 break;
+            case 16:
             case 17:
                 AddOnMode = AddOnOptions.Add5;
                 break;
@@ -70,6 +72,10 @@ class Ean13Symbology : LinearBarcode {
         }
 
         if (this.Data.EncodedText.Length == 12 + iValueLengthMinusATC && CheckDigitPresent) {
+            return true;
+        }
+
+        if (this.Data.EncodedText.Length == 12 + iValueLengthMinusATC && this.Data.EncodedText[11] == ComputeCheckDigit(11, null)[0]) {
             return true;
         }
 

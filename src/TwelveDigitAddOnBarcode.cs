@@ -32,10 +32,12 @@ internal class TwelveDigitAddOnBarcode : LinearBarcode
 	{
 		switch (renderer.Data.EncodedText.Length)
 		{
+			case 14:
 			case 15:
 				AddOnMode = AddOnOptions.Add2;
 				break;
 
+			case 17:
 			case 18:
 				AddOnMode = AddOnOptions.Add5;
 				break;
@@ -79,6 +81,8 @@ internal class TwelveDigitAddOnBarcode : LinearBarcode
 		if ((len == 12 + addonsTotal) && CheckDigitMissing)
 			return true;
 		else if ((len == 13 + addonsTotal) && CheckDigitPresent)
+			return true;
+		else if ((len == 13 + addonsTotal) && Data.EncodedText[12] == ComputeCheckDigit(12)[0])
 			return true;
 		else
 			return false;

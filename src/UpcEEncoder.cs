@@ -23,9 +23,11 @@ class UpcEEncoder : LinearBarcode {
 
     public UpcEEncoder(BarcodeRenderer sm) : base(sm) {
         switch (sm.Data.EncodedText.Length) {
+            case 9:
             case 10:
                 AddOnMode = AddOnOptions.Add2;
                 break;
+            case 12:
             case 13:
                 AddOnMode = AddOnOptions.Add5;
                 break;
@@ -109,7 +111,7 @@ class UpcEEncoder : LinearBarcode {
             return true;
         }
 
-        if (this.Data.EncodedText[7] == ComputeCheckDigit(7, null)[0]) {
+        if (this.Data.EncodedText[7] == ComputeCheckDigit(11, ExpandToUpcA(this.Data.EncodedText.Substring(0, 7)))[0]) {
             return true;
         }
 
