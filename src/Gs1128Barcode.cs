@@ -31,8 +31,8 @@ internal class Gs1128Barcode : Code128Encoder {
 	}
 
 	protected override void Prepare() {
-		DecodeGs1Text();
-		Data.ApplyMask(Gs1Text);
+		if (DecodeGs1Text())
+			Data.ApplyMask(Gs1Text);
 	}
 
 	private bool DecodeGs1Text() {
