@@ -60,30 +60,30 @@ internal static class BarcodeDefaults
     public const string Standard2Of5OptionsDescription = "Options for Standard 2 Of 5 Symbology";
     public const string Standard2Of5OptionsValue = "False,True,3";
     
-    public static readonly RenlaLia.WinForms.Code39Options DefaultCode39Options = new RenlaLia.WinForms.Code39Options(/* AddCheckDigit */ false,
-        /* ShowCheckDigitInText */ true, /* WideToNarrowRatio */ 3d);
+    public static readonly RenlaLia.WinForms.Code39Options DefaultCode39Options = new RenlaLia.WinForms.Code39Options(Code39ModCheckDigitDefault,
+        Code39ShowCheckDigitTextDefault, Code39WideToNarrowRatioDefault);
     public const bool Code39ModCheckDigitDefault = false; // AddCheckDigit
     public const string Code39ModCheckDigitDescription = "Add Mod 43 check digit to Code 39 and Code 39 Extended barcodes";
     public const bool Code39ShowCheckDigitTextDefault = true; // ShowCheckDigitInText
     public const string Code39ShowCheckDigitTextDescription = "Show check digit in human readable text";
-    public static readonly RenlaLia.WinForms.Standard2Of5Options DefaultStandard2Of5Options = new RenlaLia.WinForms.Standard2Of5Options(Code39ModCheckDigitDefault, Code39ShowCheckDigitTextDefault, 3d);
+    public static readonly RenlaLia.WinForms.Standard2Of5Options DefaultStandard2Of5Options = new RenlaLia.WinForms.Standard2Of5Options(Standard2Of5CheckDigitDefault, Standard2Of5ShowCheckDigitTextDefault, Standard2Of5WideToNarrowRatioDefault);
     public const bool Standard2Of5CheckDigitDefault = false; // AddCheckDigit
     public const string Standard2Of5CheckDigitDescription = "Add check digit to Standard 2 of 5 barcodes";
     public const bool Standard2Of5ShowCheckDigitTextDefault = true; // ShowCheckDigitInText
     public const string Standard2Of5ShowCheckDigitTextDescription = "Show check digit in human readable text";
-    public static readonly RenlaLia.WinForms.Interleaved2Of5Options DefaultInterleaved2Of5Options = new RenlaLia.WinForms.Interleaved2Of5Options(/* AddCheckDigit */ false,
-        /* ShowCheckDigitInText */ true, /* BearerBars */ RenlaLia.WinForms.Interleaved2Of5BearerBars.None, /* BearerBarSize */
-        new RenlaLia.WinForms.UnitOfMeasure(5d, RenlaLia.WinForms.UnitOfMeasureType.Pixel), /* ZeroFill */ true, /* WideToNarrowRatio */ 3d);
+    public static readonly RenlaLia.WinForms.Interleaved2Of5Options DefaultInterleaved2Of5Options = new RenlaLia.WinForms.Interleaved2Of5Options(Interleaved2Of5CheckDigitDefault,
+        Interleaved2Of5ShowCheckDigitTextDefault, BearerBarsDefault, /* BearerBarSize */
+        new RenlaLia.WinForms.UnitOfMeasure(5d, RenlaLia.WinForms.UnitOfMeasureType.Pixel), Gs1LeadingZeroDefault, Interleaved2Of5WideToNarrowRatioDefault);
     public const bool Interleaved2Of5CheckDigitDefault = false; // AddCheckDigit
     public const string Interleaved2Of5CheckDigitDescription = "Add check digit to Interleaved 2 of 5 barcodes";
     public const bool Interleaved2Of5ShowCheckDigitTextDefault = true; // ShowCheckDigitInText
     public const string Interleaved2Of5ShowCheckDigitTextDescription = "Show check digit in human readable text";
     public const bool Gs1LeadingZeroDefault = true; // ZeroFill
     public const string Gs1LeadingZeroDescription = "Add the digit 0 to beginning of barcode if the number of digits is not even";
-    public static readonly RenlaLia.WinForms.MsiPlesseyOptions DefaultMsiPlesseyOptions = new RenlaLia.WinForms.MsiPlesseyOptions(RenlaLia.WinForms.MsiPlesseyCheckDigit.None, true);
-    public static readonly RenlaLia.WinForms.Code11Options DefaultCode11Options = new RenlaLia.WinForms.Code11Options(RenlaLia.WinForms.Code11CheckDigitOptions.None, true);
-    public static readonly RenlaLia.WinForms.CodabarOptions DefaultCodabarOptions = new RenlaLia.WinForms.CodabarOptions(RenlaLia.WinForms.CodabarStartStopChar.A, RenlaLia.WinForms.CodabarStartStopChar.B,
-        /* ShowStartStopInText */ true, /* WideToNarrowRatio */ 3d);
+    public static readonly RenlaLia.WinForms.MsiPlesseyOptions DefaultMsiPlesseyOptions = new RenlaLia.WinForms.MsiPlesseyOptions(MsiPlesseyCheckDigitDefault, MsiPlesseyShowCheckDigitTextDefault);
+    public static readonly RenlaLia.WinForms.Code11Options DefaultCode11Options = new RenlaLia.WinForms.Code11Options(Code11CheckDigitDefault, Code11CheckDigitEnabledDefault);
+    public static readonly RenlaLia.WinForms.CodabarOptions DefaultCodabarOptions = new RenlaLia.WinForms.CodabarOptions(CodabarStartCharDefault, CodabarStopCharDefault,
+        CodabarShowStartStopTextDefault, CodabarWideToNarrowRatioDefault);
 
     public static readonly System.Drawing.Color DefaultBackColor = System.Drawing.Color.White;
     public const string BackColorDefault = "White";

@@ -118,20 +118,17 @@ internal static class BarcodeUtilities
 
     public static bool NearlyEqual(double a, double b)
     {
-        const double epsilon = 1e-9;
-        return Math.Abs(a - b) < epsilon;
+        return Math.Abs(a - b) < Epsilon;
     }
 
     public static bool ApproximatelyEqual(double a, double b)
     {
-        const double epsilon = 1e-9;
-        return Math.Abs(a - b) < epsilon;
+        return Math.Abs(a - b) < Epsilon;
     }
 
     public static bool IsNearlyZero(this double a)
     {
-        const double epsilon = 1e-9;
-        return Math.Abs(a) < epsilon;
+        return Math.Abs(a) < Epsilon;
     }
 
     public static double InchesToPixels(this double value)

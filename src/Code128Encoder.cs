@@ -109,8 +109,8 @@ internal class Code128Encoder : ModuleEncoder
         {
             if (in_char < 0 || in_char > 127)
             {
-                if (in_char != 1001 && in_char != 1002 &&
-                    in_char != 1003 && in_char != 1004) return false;
+                if (in_char != BarcodeData.FunctionCode1 && in_char != BarcodeData.FunctionCode2 &&
+                    in_char != BarcodeData.FunctionCode3 && in_char != BarcodeData.FunctionCode4) return false;
             }
         }
         return true;
@@ -122,8 +122,8 @@ internal class Code128Encoder : ModuleEncoder
         {
             if (in_char < 0 || in_char > 95)
             {
-                if (in_char != 1001 && in_char != 1002 &&
-                    in_char != 1003 && in_char != 1004) return false;
+                if (in_char != BarcodeData.FunctionCode1 && in_char != BarcodeData.FunctionCode2 &&
+                    in_char != BarcodeData.FunctionCode3 && in_char != BarcodeData.FunctionCode4) return false;
             }
         }
         return true;
@@ -135,8 +135,8 @@ internal class Code128Encoder : ModuleEncoder
         {
             if (in_char < 32 || in_char > 127)
             {
-                if (in_char != 1001 && in_char != 1002 &&
-                    in_char != 1003 && in_char != 1004) return false;
+                if (in_char != BarcodeData.FunctionCode1 && in_char != BarcodeData.FunctionCode2 &&
+                    in_char != BarcodeData.FunctionCode3 && in_char != BarcodeData.FunctionCode4) return false;
             }
         }
         return true;
@@ -151,7 +151,7 @@ internal class Code128Encoder : ModuleEncoder
             {
                 numCount++;
             }
-            else if (in_char == 1001)
+            else if (in_char == BarcodeData.FunctionCode1)
             {
                 if (BarcodeUtilities.IsOdd(numCount))
                 {
@@ -223,9 +223,9 @@ internal class Code128Encoder : ModuleEncoder
         {
             if (isTwoDigit)
             {
-                if (inputstring[iPos] == 1001)
+                if (inputstring[iPos] == BarcodeData.FunctionCode1)
                 {
-                    outChar = 1001;
+                    outChar = BarcodeData.FunctionCode1;
                     spclnumfound = true;
                 }
                 else
@@ -289,9 +289,9 @@ internal class Code128Encoder : ModuleEncoder
                     var consumed_chars = 0;
                     for (var j = 0; j < possCount; j++)
                     {
-                        if (subdata[j] == 1001)
+                        if (subdata[j] == BarcodeData.FunctionCode1)
                         {
-                            sb.Append(EncodeSubsetC(1001));
+                            sb.Append(EncodeSubsetC(BarcodeData.FunctionCode1));
                             consumed_chars++;
                         }
                         else if (j + 1 < possCount)
@@ -402,16 +402,16 @@ internal class Code128Encoder : ModuleEncoder
         if ((valChar >= 0) && (valChar <= 31))
             return (char) (valChar + 64);
 
-        if (valChar == 1001)
+        if (valChar == BarcodeData.FunctionCode1)
             return 'f';
-        if (valChar == 1002)
+        if (valChar == BarcodeData.FunctionCode2)
             return 'a';
-        if (valChar == 1003)
+        if (valChar == BarcodeData.FunctionCode3)
             return '`';
 
         //special characters
 
-        if (valChar == 1004)
+        if (valChar == BarcodeData.FunctionCode4)
             return 'e';
         throw new ArgumentException("Invalid Encoding for code128 subset A");
     }
@@ -421,16 +421,16 @@ internal class Code128Encoder : ModuleEncoder
         if ((valChar >= 32) && (valChar <= 127))
             return (char) (valChar - 32);
 
-        if (valChar == 1001)
+        if (valChar == BarcodeData.FunctionCode1)
             return 'f';
-        if (valChar == 1002)
+        if (valChar == BarcodeData.FunctionCode2)
             return 'a';
-        if (valChar == 1003)
+        if (valChar == BarcodeData.FunctionCode3)
             return '`';
 
         //special characters
 
-        if (valChar == 1004)
+        if (valChar == BarcodeData.FunctionCode4)
             return 'd';
         throw new ArgumentException("Invalid Encoding for code128 subset B");
     }
@@ -439,7 +439,7 @@ internal class Code128Encoder : ModuleEncoder
     {
         if ((valChar >= 0) && (valChar <= 99))
             return (char) valChar;
-        if (valChar == 1001)
+        if (valChar == BarcodeData.FunctionCode1)
             return 'f';
         throw new ArgumentException("Invalid Encoding for code128 subset C");
     }
@@ -527,7 +527,7 @@ internal class Code128Encoder : ModuleEncoder
             {
                 numCount++;
             }
-            else if (input_data[iPos] == 1001)
+            else if (input_data[iPos] == BarcodeData.FunctionCode1)
             {
                 if (BarcodeUtilities.IsEven(iPos))
                 {
@@ -557,7 +557,7 @@ internal class Code128Encoder : ModuleEncoder
                 numCount++;
                 goodCount++;
             }
-            else if (input_data[iPos] == 1001)
+            else if (input_data[iPos] == BarcodeData.FunctionCode1)
             {
                 if (BarcodeUtilities.IsEven(goodCount))
                 {

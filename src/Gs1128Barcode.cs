@@ -78,7 +78,7 @@ internal class Gs1128Barcode : Code128Encoder {
 			int length = 0;
 			EncodingSymbol symbol = entry.Value;
 			if (symbol.IsUnlisted) {
-				while (position < count && Data.SourceCodes[position++] != 1001) {
+				while (position < count && Data.SourceCodes[position++] != BarcodeData.FunctionCode1) {
 					length++;
 				}
 			} else {
@@ -117,7 +117,7 @@ internal class Gs1128Barcode : Code128Encoder {
 
 	protected override string EncodeText() {
 		System.Collections.Generic.List<int> values = new System.Collections.Generic.List<int>(Data.SourceCodes);
-		values.Insert(0, 1001);
+		values.Insert(0, BarcodeData.FunctionCode1);
 		string symbols = Code128Encoder.EncodeAuto(values);
 		System.Text.StringBuilder result = new System.Text.StringBuilder();
 		char symbol;

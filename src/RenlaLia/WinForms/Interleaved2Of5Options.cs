@@ -49,7 +49,7 @@ namespace RenlaLia.WinForms
 		[Description("Add check digit to Interleaved 2 of 5 barcodes")]
 		[RefreshProperties(RefreshProperties.All)]
 		[NotifyParentProperty(true)]
-		[DefaultValue(false)]
+		[DefaultValue(BarcodeDefaults.Interleaved2Of5CheckDigitDefault)]
 		public bool AddCheckDigit
 		{
 			get;set;
@@ -58,7 +58,7 @@ namespace RenlaLia.WinForms
 		[Description("Show check digit in human readable text")]
 		[RefreshProperties(RefreshProperties.All)]
 		[NotifyParentProperty(true)]
-		[DefaultValue(true)]
+		[DefaultValue(BarcodeDefaults.Interleaved2Of5ShowCheckDigitTextDefault)]
 		public bool ShowCheckDigit
 		{
 			get;set;
@@ -67,7 +67,7 @@ namespace RenlaLia.WinForms
 		[Description("Type of bearer bars to use. Use the QuietZone Left and Right properties to control horizontal extent of bearer bars.")]
 		[RefreshProperties(RefreshProperties.All)]
 		[NotifyParentProperty(true)]
-		[DefaultValue(Interleaved2Of5BearerBars.None)]
+		[DefaultValue(BarcodeDefaults.BearerBarsDefault)]
 		public Interleaved2Of5BearerBars BearerBars
 		{
 			get;set;
@@ -76,7 +76,7 @@ namespace RenlaLia.WinForms
 		[Description("Thickness of the bearer bars, if present. ")]
 		[RefreshProperties(RefreshProperties.All)]
 		[NotifyParentProperty(true)]
-		[DefaultValue(typeof(UnitOfMeasure), "5px")]
+		[DefaultValue(typeof(UnitOfMeasure), BarcodeDefaults.BearerBarThicknessDefault)]
 		public UnitOfMeasure BearerBarsWidth
 		{
 			get;set;
@@ -85,7 +85,7 @@ namespace RenlaLia.WinForms
 		[Description("Add the digit 0 to beginning of barcode if the number of digits is not even")]
 		[RefreshProperties(RefreshProperties.All)]
 		[NotifyParentProperty(true)]
-		[DefaultValue(true)]
+		[DefaultValue(BarcodeDefaults.Gs1LeadingZeroDefault)]
 		public bool InsertLeadingZero
 		{
 			get;set;
@@ -95,7 +95,7 @@ namespace RenlaLia.WinForms
 		[Description("The ratio of the wide bars to narrow bars in a barcode. Value should be between 2.0 and 3.0. For best readability use 3.0 or 2.5")]
 		[RefreshProperties(RefreshProperties.All)]
 		[NotifyParentProperty(true)]
-		[DefaultValue(3.0)]
+		[DefaultValue(BarcodeDefaults.Interleaved2Of5WideToNarrowRatioDefault)]
 		public double WideToNarrowRatio
 		{
 			get { return _wideToNarrowRatio; }

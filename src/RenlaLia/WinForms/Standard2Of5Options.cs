@@ -13,7 +13,7 @@ namespace RenlaLia.WinForms
 	public class Standard2Of5Options
 	{
 //-----------------------BEGIN Public Properties--------------------------------------
-		[DefaultValue(false)]
+		[DefaultValue(BarcodeDefaults.Standard2Of5CheckDigitDefault)]
 		[RefreshProperties(RefreshProperties.All)]
 		[NotifyParentProperty(true)]
 		[Description("Add check digit to Standard 2 of 5 barcodes")]
@@ -24,7 +24,7 @@ namespace RenlaLia.WinForms
 			set;
 		}
 		
-		[DefaultValue(true)]
+		[DefaultValue(BarcodeDefaults.Standard2Of5ShowCheckDigitTextDefault)]
 		[RefreshProperties(RefreshProperties.All)]
 		[NotifyParentProperty(true)]
 		[Description("Show check digit in human readable text")]
@@ -35,7 +35,7 @@ namespace RenlaLia.WinForms
 			set;
 		}
 		
-		[DefaultValue(3.0)]
+		[DefaultValue(BarcodeDefaults.Standard2Of5WideToNarrowRatioDefault)]
 		[RefreshProperties(RefreshProperties.All)]
 		[NotifyParentProperty(true)]
 		[Description("The ratio of the wide bars to narrow bars in a barcode. Value should be between 2.0 and 3.0. For best readability use 3.0 or 2.5")]

@@ -397,7 +397,7 @@ namespace RenlaLia.WinForms
 						double num1;
 						switch ( type ) {
 								case UnitOfMeasureType.Pixel:
-										num1 = 96.0;
+										num1 = BarcodeUtilities.PixelsPerInch;
 										break;
 								case UnitOfMeasureType.Mil:
 										num1 = 1000.0;
@@ -422,7 +422,7 @@ namespace RenlaLia.WinForms
 						}
 						switch ( toType ) {
 								case UnitOfMeasureType.Pixel:
-										return ((value / num1) * 96.0);
+										return ((value / num1) * BarcodeUtilities.PixelsPerInch);
 
 								case UnitOfMeasureType.Mil:
 										return ((value / num1) * 1000.0);
