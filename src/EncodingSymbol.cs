@@ -2,71 +2,71 @@ using System;
 
 struct EncodingSymbol
 {
-	private readonly int number;
-	private readonly string barString;
-	private readonly string spaceString;
-	private readonly int digit;
-	private readonly int odd_sum;
-	private readonly int even_sum;
-	private readonly int total_sum;
-	private readonly bool is_unique;
-	private readonly bool is_check;
+	private readonly int value;
+	private readonly string description;
+	private readonly string abbreviation;
+	private readonly int padding;
+	private readonly int minLength;
+	private readonly int maxLength;
+	private readonly int spacing;
+	private readonly bool isFlagged;
+	private readonly bool isVariableLength;
 
-	public int Value { get { return number; } }
+	public int Value { get { return value; } }
 
 	public string ValueText
 	{
 		get
 		{
-			if(number <= 9)
-				return "0" + number.ToString();
+			if(value <= 9)
+				return "0" + value.ToString();
 			else
-				return number.ToString();
+				return value.ToString();
 		}
 	}
 
-	public string Description { get { return barString; } }
+	public string Description { get { return description; } }
 
-	public string Abbreviation { get { return spaceString; } }
+	public string Abbreviation { get { return abbreviation; } }
 
-	public int Padding { get { return digit; } }
+	public int Padding { get { return padding; } }
 
-	public int MinWidth { get { return odd_sum; } }
+	public int MinLength { get { return minLength; } }
 
-	public int MaxWidth { get { return even_sum; } }
+	public int MaxLength { get { return maxLength; } }
 
-	public int Spacing { get { return total_sum; } }
+	public int Spacing { get { return spacing; } }
 
-	public bool IsFlagged { get { return is_unique; } }
+	public bool IsFlagged { get { return isFlagged; } }
 
-	public bool IsUnlisted { get { return is_check; } }
+	public bool IsVariableLength { get { return isVariableLength; } }
 
-	public EncodingSymbol(int number, int odd_sum, int even_sum, int total_sum, int digit, string barString, string spaceString, bool isUnique = false)
+	public EncodingSymbol(int value, int minLength, int maxLength, int spacing, int padding, string description, string abbreviation, bool isFlagged = false)
 	{
-		this.number = number;
-		this.barString = barString;
-		this.spaceString = spaceString;
-		this.digit = digit;
-		this.odd_sum = odd_sum;
-		this.even_sum = even_sum;
-		this.total_sum = total_sum;
-		this.is_unique = isUnique;
+		this.value = value;
+		this.description = description;
+		this.abbreviation = abbreviation;
+		this.padding = padding;
+		this.minLength = minLength;
+		this.maxLength = maxLength;
+		this.spacing = spacing;
+		this.isFlagged = isFlagged;
 
-		var pluralized_num = number;
-		if (number > 999)
-			pluralized_num = number / 100;
-		else if (number > 99)
-			pluralized_num = number / 10;
+		var prefix = value;
+		if (value > 999)
+			prefix = value / 100;
+		else if (value > 99)
+			prefix = value / 10;
 
-		bool found_non_check = false;
-		foreach(int check in EntryTable.SpecialIds)
+		bool isFixedLength = false;
+		foreach(int id in EntryTable.FixedLengthIds)
 		{
-			if (Object.Equals(check, pluralized_num))
+			if (id == prefix)
 			{
-				found_non_check = true;
+				isFixedLength = true;
 				break;
 			}
 		}
-		is_check = !found_non_check;
+		isVariableLength = !isFixedLength;
 	}
 }

@@ -12,7 +12,7 @@ internal static class EntryTable
                 return ai;
             //Look for a flagged entry whose value matches the code without its last digit
             if (ai.IsFlagged && code > 1000 && ai.Value == (code / 10))
-                return new EncodingSymbol(code, ai.MaxWidth, ai.MinWidth, ai.Spacing, ai.Padding, ai.Description, ai.Abbreviation, false);
+                return new EncodingSymbol(code, ai.MaxLength, ai.MinLength, ai.Spacing, ai.Padding, ai.Description, ai.Abbreviation, false);
         }
         return null;
     }
@@ -20,7 +20,7 @@ internal static class EntryTable
     public static string DisplayText = StringResolver.Resolve("", 59990);
     public static string AltDisplayText = StringResolver.Resolve("", 61355);
 
-    public static readonly int[] SpecialIds = new int[] { 0, 1, 2, 3, 4, 11, 12, 13, 14, 15, 16, 17, 18, 19, 20, 31, 32, 33, 34, 35, 36, 41 };
+    public static readonly int[] FixedLengthIds = new int[] { 0, 1, 2, 3, 4, 11, 12, 13, 14, 15, 16, 17, 18, 19, 20, 31, 32, 33, 34, 35, 36, 41 };
 
     private static readonly EncodingSymbol[] Entries = {
             new EncodingSymbol(0, 18, 18, 0, 0, StringResolver.Resolve("", 61190), StringResolver.Resolve("", 58069), false),

@@ -76,38 +76,30 @@ internal class Gs1128Barcode : Code128Encoder {
 			}
 
 			int length = 0;
-			EncodingSymbol symbol = entry.Value;
-			if (symbol.IsUnlisted) {
+			if (entry.Value.IsVariableLength) {
 				while (position < count && Data.SourceCodes[position++] != BarcodeData.FunctionCode1) {
 					length++;
 				}
 			} else {
-				EncodingSymbol fixedSymbol = entry.Value;
-				length = fixedSymbol.MaxWidth + entry.Value.Padding;
+				length = entry.Value.MaxLength + entry.Value.Padding;
 				position += length;
 			}
 
 			if (string.IsNullOrEmpty(text)) {
-				string previous = text;
-				string[] parts = new string[6];
-				parts[0] = previous;
-				parts[1] = StringResolver.Resolve("", 63068);
-				parts[2] = StringResolver.Resolve("", 59674).Substring(0, entry.Value.ValueText.Length);
-				parts[3] = StringResolver.Resolve("", 57683);
-				parts[4] = separator;
-				parts[5] = StringResolver.Resolve("", 59674).Substring(0, length);
-				text = string.Concat(parts);
+				text = string.Concat(text,
+					StringResolver.Resolve("", 63068),
+					StringResolver.Resolve("", 59674).Substring(0, entry.Value.ValueText.Length),
+					StringResolver.Resolve("", 57683),
+					separator,
+					StringResolver.Resolve("", 59674).Substring(0, length));
 			} else {
-				string previous = text;
-				string[] parts = new string[7];
-				parts[0] = previous;
-				parts[1] = separator;
-				parts[2] = StringResolver.Resolve("", 63068);
-				parts[3] = StringResolver.Resolve("", 59674).Substring(0, entry.Value.ValueText.Length);
-				parts[4] = StringResolver.Resolve("", 57683);
-				parts[5] = separator;
-				parts[6] = StringResolver.Resolve("", 59674).Substring(0, length);
-				text = string.Concat(parts);
+				text = string.Concat(text,
+					separator,
+					StringResolver.Resolve("", 63068),
+					StringResolver.Resolve("", 59674).Substring(0, entry.Value.ValueText.Length),
+					StringResolver.Resolve("", 57683),
+					separator,
+					StringResolver.Resolve("", 59674).Substring(0, length));
 			}
 		}
 
@@ -118,12 +110,8 @@ internal class Gs1128Barcode : Code128Encoder {
 	protected override string EncodeText() {
 		System.Collections.Generic.List<int> values = new System.Collections.Generic.List<int>(Data.SourceCodes);
 		values.Insert(0, BarcodeData.FunctionCode1);
-		string symbols = Code128Encoder.EncodeAuto(values);
 		System.Text.StringBuilder result = new System.Text.StringBuilder();
-		char symbol;
-		string chars = symbols;
-		for (int i = 0; i < chars.Length; i++) {
-			symbol = chars[i];
+		foreach (char symbol in Code128Encoder.EncodeAuto(values)) {
 			result.Append(Code128Encoder.CodePatterns[symbol]);
 		}
 
