@@ -2,11 +2,11 @@ using RenlaLia.WinForms;
 
 internal struct BarElement
 {
-    public double Width;
-    public double BarHeight;
-    public int Repeat;
-    public char BarChar;
-    public char SpaceChar;
+    public double Start;
+    public double End;
+    public int CharCount;
+    public char Alignment;
+    public char FontSize;
 }
 
 internal interface IBarElementSet
@@ -15,7 +15,7 @@ internal interface IBarElementSet
 
     BarElement[] Elements { get;}
 
-    int ElementCount { get; }
+    int LeadingDigits { get; }
 
     double Height { get; }
 

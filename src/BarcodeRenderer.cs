@@ -934,7 +934,7 @@ internal class BarcodeRenderer {
                 foreach (BarElement ea in barcodeUpcEan.Elements) {
                     SizeF widthOfOneString;
                     Font curFont;
-                    if (ea.SpaceChar == 'S') {
+                    if (ea.FontSize == 'S') {
                         widthOfOneString = smallFontSizeOfString;
                         curFont = smallerFont;
                     } else {
@@ -943,26 +943,26 @@ internal class BarcodeRenderer {
                     }
 
                     double xSpacing = 0;
-                    if (ea.Repeat > 1) {
-                        xSpacing = ((ea.BarHeight - ea.Width) * xDimension - regFontSizeOfString.Width) / (ea.Repeat - 1);
+                    if (ea.CharCount > 1) {
+                        xSpacing = ((ea.End - ea.Start) * xDimension - regFontSizeOfString.Width) / (ea.CharCount - 1);
                     }
 
                     // render one character at a time. Centering each character needs to be
                     // specially manipulated.
-                    for (int c = 0; c < ea.Repeat && charIndexInEntireSequence < Data.EncodedText.Length; c++) {
+                    for (int c = 0; c < ea.CharCount && charIndexInEntireSequence < Data.EncodedText.Length; c++) {
                         char currCharValue = Data.EncodedText[charIndexInEntireSequence++];
                         string currChar = currCharValue.ToString();
 
-                        double span = ea.BarHeight - ea.Width;
-                        double hCentered = (ea.Width + span / (ea.Repeat + 1) * (c + 1)) * xDimension;
+                        double span = ea.End - ea.Start;
+                        double hCentered = (ea.Start + span / (ea.CharCount + 1) * (c + 1)) * xDimension;
                         if (xSpacing > 0) {
-                            hCentered = ea.Width * xDimension
+                            hCentered = ea.Start * xDimension
                                 + widthOfOneString.Width / 2
                                 + xSpacing * c;
                         }
 
-                        if (barcodeUpcEan.ElementCount > 0) {
-                            switch (ea.BarChar) {
+                        if (barcodeUpcEan.LeadingDigits > 0) {
+                            switch (ea.Alignment) {
                                 case 'R': {
                                         break;
                                     }

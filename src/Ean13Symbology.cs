@@ -4,14 +4,14 @@ using RenlaLia.WinForms;
 
 class Ean13Symbology : LinearBarcode {
     readonly BarElement[] guardRanges = new BarElement[] {
-        new BarElement() { Width = 0, BarHeight = 0, Repeat = 1, BarChar = 'R', SpaceChar = 'S'},
-        new BarElement() { Width = 15, BarHeight = 49, Repeat = 5, BarChar = 'C', SpaceChar = 'N'},
-        new BarElement() { Width = 54, BarHeight = 88, Repeat = 5, BarChar = 'C', SpaceChar = 'N'},
-        new BarElement() { Width = 105, BarHeight = 105, Repeat = 1, BarChar = 'L', SpaceChar = 'S'}
+        new BarElement() { Start = 0, End = 0, CharCount = 1, Alignment = 'R', FontSize = 'S'},
+        new BarElement() { Start = 15, End = 49, CharCount = 5, Alignment = 'C', FontSize = 'N'},
+        new BarElement() { Start = 54, End = 88, CharCount = 5, Alignment = 'C', FontSize = 'N'},
+        new BarElement() { Start = 105, End = 105, CharCount = 1, Alignment = 'L', FontSize = 'S'}
     };
 
-    public Ean13Symbology(BarcodeRenderer sm) : base(sm) {
-        switch (sm.Data.EncodedText.Length) {
+    public Ean13Symbology(BarcodeRenderer renderer) : base(renderer) {
+        switch (renderer.Data.EncodedText.Length) {
             case 13:
             case 14:
                 AddOnMode = AddOnOptions.Add2;
@@ -27,25 +27,25 @@ class Ean13Symbology : LinearBarcode {
     }
 
     protected override void Prepare() {
-        int iValueLengthMinusATC = 0;
+        int addOnLength = 0;
         switch (AddOnMode) {
             case AddOnOptions.Add2:
-                iValueLengthMinusATC = 2;
+                addOnLength = 2;
                 break;
             case AddOnOptions.Add5:
-                iValueLengthMinusATC = 5;
+                addOnLength = 5;
                 break;
         }
 
         int iOriginalValueLength = this.Data.EncodedText.Length;
-        if ((iOriginalValueLength == 11 + iValueLengthMinusATC && CheckDigitMissing) || (iOriginalValueLength == 12 + iValueLengthMinusATC && CheckDigitPresent)) {
+        if ((iOriginalValueLength == 11 + addOnLength && CheckDigitMissing) || (iOriginalValueLength == 12 + addOnLength && CheckDigitPresent)) {
             this.Data.SetSource
             (
                 String.Concat
                 (
                     this.Data.EncodedText.Substring(0, 11),
                     ComputeCheckDigit(11, null),
-                    this.Data.EncodedText.Substring(iOriginalValueLength - iValueLengthMinusATC)
+                    this.Data.EncodedText.Substring(iOriginalValueLength - addOnLength)
                 ),
                 false
             );
@@ -57,25 +57,25 @@ class Ean13Symbology : LinearBarcode {
             return false;
         }
 
-        int iValueLengthMinusATC = 0;
+        int addOnLength = 0;
         switch (AddOnMode) {
             case AddOnOptions.Add2:
-                iValueLengthMinusATC = 2;
+                addOnLength = 2;
                 break;
             case AddOnOptions.Add5:
-                iValueLengthMinusATC = 5;
+                addOnLength = 5;
                 break;
         }
 
-        if (this.Data.EncodedText.Length == 11 + iValueLengthMinusATC && CheckDigitMissing) {
+        if (this.Data.EncodedText.Length == 11 + addOnLength && CheckDigitMissing) {
             return true;
         }
 
-        if (this.Data.EncodedText.Length == 12 + iValueLengthMinusATC && CheckDigitPresent) {
+        if (this.Data.EncodedText.Length == 12 + addOnLength && CheckDigitPresent) {
             return true;
         }
 
-        if (this.Data.EncodedText.Length == 12 + iValueLengthMinusATC && this.Data.EncodedText[11] == ComputeCheckDigit(11, null)[0]) {
+        if (this.Data.EncodedText.Length == 12 + addOnLength && this.Data.EncodedText[11] == ComputeCheckDigit(11, null)[0]) {
             return true;
         }
 

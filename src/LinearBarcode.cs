@@ -77,11 +77,6 @@ internal abstract class LinearBarcode : BarcodeEncoderBase, IBarElementSet
 		get { return GuardRanges; }
 	}
 
-	public int ElementCount
-	{
-		get { return LeadingDigits; }
-	}
-
 	public double Height
 	{
 		get { return context.Options.BarcodeHeight.ToPixels(); }
@@ -102,7 +97,7 @@ internal abstract class LinearBarcode : BarcodeEncoderBase, IBarElementSet
 	private bool mCheckDigitPresent;
 
 	private readonly string[] Add2CharsRenderingPatterns = { "AA", "AB", "BA", "BB" };
-	private readonly string[] Renderingpatterns5Chars = { "BBAAA", "BABAA", "BAABA", "BAAAB", "ABBAA", "AABBA", "AAABB", "ABABA", "ABAAB", "AABAB" };
+	private readonly string[] Add5CharsRenderingPatterns = { "BBAAA", "BABAA", "BAABA", "BAAAB", "ABBAA", "AABBA", "AAABB", "ABABA", "ABAAB", "AABAB" };
 
 	#endregion
 
@@ -149,7 +144,7 @@ internal abstract class LinearBarcode : BarcodeEncoderBase, IBarElementSet
 				}
 			}
 
-			float height2 = isGuardBar ? barHeight : Math.Max(barHeight - (float)ShortBarOffset, 0f);
+			float rectHeight = isGuardBar ? barHeight : Math.Max(barHeight - (float)ShortBarOffset, 0f);
 
 			char cur = EncodedText[i];
 			int charWidth = BarcodeUtilities.DigitValue(cur);
@@ -161,11 +156,11 @@ internal abstract class LinearBarcode : BarcodeEncoderBase, IBarElementSet
 			}
 
 			if (addRect)
-				height2 = barHeight > height ? barHeight - height : 0;
+				rectHeight = barHeight > height ? barHeight - height : 0;
 
 			float rw = charWidth * rectWidth;
 			if (inBar)
-				rects.Add(new RectangleF(xtotal, height, rw, height2));
+				rects.Add(new RectangleF(xtotal, height, rw, rectHeight));
 
 			inBar = !inBar;
 			xtotal += rw;
@@ -180,65 +175,63 @@ internal abstract class LinearBarcode : BarcodeEncoderBase, IBarElementSet
 		double val = 0;
 		foreach (char c in EncodedText)
 		{
-			int x = BarcodeUtilities.DigitValue(c);
-			val += x;
+			val += BarcodeUtilities.DigitValue(c);
 		}
 		return val;
 	}
 
-	protected string ComputeCheckDigit(int prevLength, string prevEncodableData_ = null)
+	protected string ComputeCheckDigit(int prevLength, string encodableData = null)
 	{
-		string prevEncodableData = prevEncodableData_ ?? Data.EncodedText.Substring(0, prevLength);
+		string prevEncodableData = encodableData ?? Data.EncodedText.Substring(0, prevLength);
 
-		int even = 0;
+		int sum = 0;
 		for (int i = 0; i < prevLength; i++)
 		{
 			if (BarcodeUtilities.IsEven(prevLength - i))
-				even += BarcodeUtilities.DigitValue(prevEncodableData[i]);
+				sum += BarcodeUtilities.DigitValue(prevEncodableData[i]);
 			else
-				even += 3 * BarcodeUtilities.DigitValue(prevEncodableData[i]);
+				sum += 3 * BarcodeUtilities.DigitValue(prevEncodableData[i]);
 		}
 
-		even = 10 - (even % 10);
-		if (even == 10)
-			even = 0;
-		return even.ToString();
+		sum = 10 - (sum % 10);
+		if (sum == 10)
+			sum = 0;
+		return sum.ToString();
 	}
 
-	protected void AppendAddOnTwo(System.Text.StringBuilder sb_, string addOnStr)
+	protected void AppendAddOnTwo(System.Text.StringBuilder sb, string addOnStr)
 	{
 		int i = (BarcodeUtilities.DigitValue(addOnStr[0]) * 10) + BarcodeUtilities.DigitValue(addOnStr[1]);
-		int i2 = i % 4;
-		string rndrPattern = Add2CharsRenderingPatterns[i2];
+		string rndrPattern = Add2CharsRenderingPatterns[i % 4];
 
-		sb_.Append(EXTENSION_FIRST_SEGMENT);
+		sb.Append(EXTENSION_FIRST_SEGMENT);
 
 		for (int j = 0; j < 2; j++)
 		{
-			sb_.Append((rndrPattern[j] == 'A') ? LeftOddPatterns[BarcodeUtilities.DigitValue(addOnStr[j])] : LeftEvenPatterns[BarcodeUtilities.DigitValue(addOnStr[j])]);
+			sb.Append((rndrPattern[j] == 'A') ? LeftOddPatterns[BarcodeUtilities.DigitValue(addOnStr[j])] : LeftEvenPatterns[BarcodeUtilities.DigitValue(addOnStr[j])]);
 
 			if (j == 0)
-				sb_.Append("11"); // Delineator: a narrow space and a narrow bar
+				sb.Append("11"); // Delineator: a narrow space and a narrow bar
 		}
 	}
 
-	protected void AppendAddOnFive(System.Text.StringBuilder sb_, string addOnStr)
+	protected void AppendAddOnFive(System.Text.StringBuilder sb, string addOnStr)
 	{
 		int num = (BarcodeUtilities.DigitValue(addOnStr[0]) + BarcodeUtilities.DigitValue(addOnStr[2])
 			+ BarcodeUtilities.DigitValue(addOnStr[4])) * 3
 			+ (BarcodeUtilities.DigitValue(addOnStr[1]) + BarcodeUtilities.DigitValue(addOnStr[3])) * 9;
 		num %= 10;
 
-		string renderingPattern5Chars = Renderingpatterns5Chars[num];
+		string renderingPattern5Chars = Add5CharsRenderingPatterns[num];
 
-		sb_.Append(EXTENSION_FIRST_SEGMENT);
+		sb.Append(EXTENSION_FIRST_SEGMENT);
 
 		for (int i = 0; i < 5; i++)
 		{
-			sb_.Append((renderingPattern5Chars[i] == 'A') ? LeftOddPatterns[BarcodeUtilities.DigitValue(addOnStr[i])] : LeftEvenPatterns[BarcodeUtilities.DigitValue(addOnStr[i])]);
+			sb.Append((renderingPattern5Chars[i] == 'A') ? LeftOddPatterns[BarcodeUtilities.DigitValue(addOnStr[i])] : LeftEvenPatterns[BarcodeUtilities.DigitValue(addOnStr[i])]);
 
 			if (i < 4)
-				sb_.Append("11"); // Delineator: a narrow space and a narrow bar
+				sb.Append("11"); // Delineator: a narrow space and a narrow bar
 		}
 	}
 

@@ -15,13 +15,13 @@ internal class SevenDigitBarcode : LinearBarcode
 
 	public override BarElement[] GuardRanges
 	{
-		get { return pixelsModuleInfosEAN13; }
+		get { return guardRanges; }
 	}
 
-	readonly BarElement[] pixelsModuleInfosEAN13 = new BarElement[] 
+	readonly BarElement[] guardRanges = new BarElement[] 
 	{
-		new BarElement() { Width=4, BarHeight=31, Repeat=4, BarChar='C', SpaceChar='N' },
-		new BarElement() { Width=36, BarHeight=63, Repeat=4, BarChar='C', SpaceChar='N' }
+		new BarElement() { Start=4, End=31, CharCount=4, Alignment='C', FontSize='N' },
+		new BarElement() { Start=36, End=63, CharCount=4, Alignment='C', FontSize='N' }
 	};
 
 	public SevenDigitBarcode(BarcodeRenderer renderer) : base(renderer)
@@ -60,19 +60,19 @@ internal class SevenDigitBarcode : LinearBarcode
 
 	protected override string EncodeText()
 	{
-		string ModuleData = Data.EncodedText;
+		string moduleData = Data.EncodedText;
 
 		System.Text.StringBuilder sb = new System.Text.StringBuilder();
 
 		sb.Append(StartGuard);
 
 		for (int i = 0; i < 4; i++)
-			sb.Append(LeftOddPatterns[BarcodeUtilities.DigitValue(ModuleData[i])]);
+			sb.Append(LeftOddPatterns[BarcodeUtilities.DigitValue(moduleData[i])]);
 
 		sb.Append(CenterGuard);
 
 		for (int j = 4; j < 8; j++)
-			sb.Append(RightPatterns[BarcodeUtilities.DigitValue(ModuleData[j])]);
+			sb.Append(RightPatterns[BarcodeUtilities.DigitValue(moduleData[j])]);
 
 		sb.Append(EndGuard);
 

@@ -16,14 +16,14 @@ internal class TwelveDigitAddOnBarcode : LinearBarcode
 
 	public override BarElement[] GuardRanges
 	{
-		get { return pixelsModuleInfosUPC; }
+		get { return guardRanges; }
 	}
 
-	readonly BarElement[] pixelsModuleInfosUPC = new BarElement[] 
+	readonly BarElement[] guardRanges = new BarElement[] 
 	{
-		new BarElement() { Width=0, BarHeight=0, Repeat=1, BarChar='R', SpaceChar='N' },
-		new BarElement() { Width=9, BarHeight=50, Repeat=6, BarChar='C', SpaceChar='N' },
-		new BarElement() { Width=55, BarHeight=96, Repeat=6, BarChar='C', SpaceChar='N' }
+		new BarElement() { Start=0, End=0, CharCount=1, Alignment='R', FontSize='N' },
+		new BarElement() { Start=9, End=50, CharCount=6, Alignment='C', FontSize='N' },
+		new BarElement() { Start=55, End=96, CharCount=6, Alignment='C', FontSize='N' }
 	};
 
 	readonly string[] LeftPatterns = new string[] { "AAAAAA", "AABABB", "AABBAB", "AABBBA", "ABAABB", "ABBAAB", "ABBBAA", "ABABAB", "ABABBA", "ABBABA" };
@@ -90,25 +90,25 @@ internal class TwelveDigitAddOnBarcode : LinearBarcode
 
 	protected override string EncodeText()
 	{
-		string ModuleData = Data.EncodedText;
+		string moduleData = Data.EncodedText;
 
 		System.Text.StringBuilder sb = new System.Text.StringBuilder();
 
 		// Left guard
 		sb.Append(StartGuard);
 
-		string upcPattern = LeftPatterns[BarcodeUtilities.DigitValue(ModuleData[0])];
+		string upcPattern = LeftPatterns[BarcodeUtilities.DigitValue(moduleData[0])];
 
 		// Char by char encode left half
 		for (int i = 1; i < 7; i++)
-			sb.Append((upcPattern[i - 1] == 'A') ? LeftOddPatterns[BarcodeUtilities.DigitValue(ModuleData[i])] : LeftEvenPatterns[BarcodeUtilities.DigitValue(ModuleData[i])]);
+			sb.Append((upcPattern[i - 1] == 'A') ? LeftOddPatterns[BarcodeUtilities.DigitValue(moduleData[i])] : LeftEvenPatterns[BarcodeUtilities.DigitValue(moduleData[i])]);
 
 		// Middle guard
 		sb.Append(CenterGuard);
 
 		// Char by char encode right half
 		for (int j = 7; j < 13; j++)
-			sb.Append(RightPatterns[BarcodeUtilities.DigitValue(ModuleData[j])]);
+			sb.Append(RightPatterns[BarcodeUtilities.DigitValue(moduleData[j])]);
 
 		// Right guard
 		sb.Append(EndGuard);
@@ -116,12 +116,12 @@ internal class TwelveDigitAddOnBarcode : LinearBarcode
 		if (AddOnMode == AddOnOptions.Add2)
 		{
 			sb.Append('9');
-			AppendAddOnTwo(sb, ModuleData.Substring(13 /*offset*/, 2));
+			AppendAddOnTwo(sb, moduleData.Substring(13 /*offset*/, 2));
 		}
 		else if (AddOnMode == AddOnOptions.Add5)
 		{
 			sb.Append('9');
-			AppendAddOnFive(sb, ModuleData.Substring(13 /*offset*/, 5));
+			AppendAddOnFive(sb, moduleData.Substring(13 /*offset*/, 5));
 		}
 
 		return sb.ToString();

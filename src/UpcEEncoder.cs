@@ -4,9 +4,9 @@ using RenlaLia.WinForms;
 
 class UpcEEncoder : LinearBarcode {
     readonly BarElement[] guardRanges = new BarElement[] {
-        new BarElement() { Width = 0, BarHeight = 0, Repeat = 1, BarChar = 'R', SpaceChar = 'S' },
-        new BarElement() { Width = 6, BarHeight = 47, Repeat = 6, BarChar = 'C', SpaceChar = 'N' },
-        new BarElement() { Width = 57, BarHeight = 57, Repeat = 1, BarChar = 'L', SpaceChar = 'S' },
+        new BarElement() { Start = 0, End = 0, CharCount = 1, Alignment = 'R', FontSize = 'S' },
+        new BarElement() { Start = 6, End = 47, CharCount = 6, Alignment = 'C', FontSize = 'N' },
+        new BarElement() { Start = 57, End = 57, CharCount = 1, Alignment = 'L', FontSize = 'S' },
     };
     readonly String[] parityPatterns = new String[] {
         StringResolver.Resolve("", 61538),
@@ -21,8 +21,8 @@ class UpcEEncoder : LinearBarcode {
         StringResolver.Resolve("", 63312)
     };
 
-    public UpcEEncoder(BarcodeRenderer sm) : base(sm) {
-        switch (sm.Data.EncodedText.Length) {
+    public UpcEEncoder(BarcodeRenderer renderer) : base(renderer) {
+        switch (renderer.Data.EncodedText.Length) {
             case 9:
             case 10:
                 AddOnMode = AddOnOptions.Add2;
@@ -38,18 +38,18 @@ class UpcEEncoder : LinearBarcode {
     }
 
     protected override void Prepare() {
-        int iValueLengthMinusATC = 0;
+        int addOnLength = 0;
         switch (AddOnMode) {
             case AddOnOptions.Add2:
-                iValueLengthMinusATC = 2;
+                addOnLength = 2;
                 break;
             case AddOnOptions.Add5:
-                iValueLengthMinusATC = 5;
+                addOnLength = 5;
                 break;
         }
 
         int iOriginalValueLength = this.Data.EncodedText.Length;
-        if ((iOriginalValueLength == 7 + iValueLengthMinusATC && CheckDigitMissing) || (iOriginalValueLength == 8 + iValueLengthMinusATC && CheckDigitPresent)) {
+        if ((iOriginalValueLength == 7 + addOnLength && CheckDigitMissing) || (iOriginalValueLength == 8 + addOnLength && CheckDigitPresent)) {
             String tmpVal = this.Data.EncodedText.Substring(0, 7);
             String newVal = ExpandToUpcA(tmpVal);
             this.Data.SetSource
@@ -58,7 +58,7 @@ class UpcEEncoder : LinearBarcode {
                 (
                     tmpVal,
                     ComputeCheckDigit(11, newVal),
-                    this.Data.EncodedText.Substring(iOriginalValueLength - iValueLengthMinusATC)
+                    this.Data.EncodedText.Substring(iOriginalValueLength - addOnLength)
                 ),
                 false
             );
@@ -91,19 +91,19 @@ class UpcEEncoder : LinearBarcode {
             return false;
         }
 
-        int iValueLengthMinusATC = 0;
+        int addOnLength = 0;
         if (AddOnMode == AddOnOptions.Add2) {
-            iValueLengthMinusATC = 2;
+            addOnLength = 2;
         }
         else if (AddOnMode == AddOnOptions.Add5) {
-            iValueLengthMinusATC = 5;
+            addOnLength = 5;
         }
 
-        if (this.Data.EncodedText.Length == 7 + iValueLengthMinusATC && CheckDigitMissing) {
+        if (this.Data.EncodedText.Length == 7 + addOnLength && CheckDigitMissing) {
             return true;
         }
 
-        if (this.Data.EncodedText.Length != 8 + iValueLengthMinusATC) {
+        if (this.Data.EncodedText.Length != 8 + addOnLength) {
             return false;
         }
 
