@@ -13,13 +13,13 @@ class CodabarEncoder : WideNarrowEncoder
 	CodabarStartStopChar start;
 	CodabarStartStopChar stop;
 
-	public CodabarEncoder(BarcodeRenderer barcodex)
-		: base(barcodex)
+	public CodabarEncoder(BarcodeRenderer renderer)
+		: base(renderer)
 	{
-		WideRatio = barcodex.Options.CodabarOptions.WideToNarrowRatio;
-		this.showStartStopInText = barcodex.Options.CodabarOptions.ShowStartStopInText;
-		this.start = barcodex.Options.CodabarOptions.StartChar;
-		this.stop = barcodex.Options.CodabarOptions.StopChar;
+		WideRatio = renderer.Options.CodabarOptions.WideToNarrowRatio;
+		this.showStartStopInText = renderer.Options.CodabarOptions.ShowStartStopInText;
+		this.start = renderer.Options.CodabarOptions.StartChar;
+		this.stop = renderer.Options.CodabarOptions.StopChar;
 	}
 
 	private bool ShowStartStopInText
@@ -74,29 +74,29 @@ class CodabarEncoder : WideNarrowEncoder
 
 	protected override void Prepare()
 	{
-		var numbers = new List<int>(Data.SourceCodes);
-		var indexer = new List<int>(numbers);
+		var codes = new List<int>(Data.SourceCodes);
+		var textCodes = new List<int>(codes);
 
-		if (!BarcodeUtilities.ContainsChar(numbers[0], "ABCD"))
+		if (!BarcodeUtilities.ContainsChar(codes[0], "ABCD"))
 		{
-			numbers.Insert(0, GetStartStopChar(Start));
+			codes.Insert(0, GetStartStopChar(Start));
 		}
 		else
 		{
-			indexer.RemoveAt(0);
+			textCodes.RemoveAt(0);
 		}
 
 		if (!BarcodeUtilities.ContainsChar(Data.SourceCodes[Data.SourceCodes.Count - 1], "ABCD"))
 		{
-			numbers.Add(GetStartStopChar(Stop));
+			codes.Add(GetStartStopChar(Stop));
 		}
 		else
 		{
-			indexer.RemoveAt(indexer.Count - 1);
+			textCodes.RemoveAt(textCodes.Count - 1);
 		}
 
-		Data.AltCodes = numbers;
-		Data.EncodedText = Data.BuildText(ShowStartStopInText ? numbers : indexer);
+		Data.AltCodes = codes;
+		Data.EncodedText = Data.BuildText(ShowStartStopInText ? codes : textCodes);
 	}
 
 	protected override string EncodeText()
@@ -105,8 +105,8 @@ class CodabarEncoder : WideNarrowEncoder
 
 		for (int i = 0; i < Data.AltCodes.Count; i++)
 		{
-			var @char = Data.AltCodes[i];
-			sb.Append(GetDefinitionChars((char)@char));
+			var code = Data.AltCodes[i];
+			sb.Append(GetDefinitionChars((char)code));
 			if (i < Data.AltCodes.Count - 1)
 				sb.Append('n');
 		}

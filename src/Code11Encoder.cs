@@ -19,7 +19,7 @@ internal class Code11Encoder : WideNarrowEncoder
 
     private const string STR_StartEnd = "nnwwn";
     private const string STR_ValidChars = "0123456789-";
-    private Code11CheckDigitOptions _digits;
+    private Code11CheckDigitOptions _checkDigit;
     #endregion
 
     private bool ShowCheckDigit
@@ -31,8 +31,8 @@ internal class Code11Encoder : WideNarrowEncoder
 
     private Code11CheckDigitOptions CheckDigit
     {
-        get { return _digits; }
-        set { _digits = value; }
+        get { return _checkDigit; }
+        set { _checkDigit = value; }
     }
 
     public Code11Encoder(BarcodeRenderer renderer) : base(renderer)
@@ -53,27 +53,27 @@ internal class Code11Encoder : WideNarrowEncoder
     {
         var inputLength = Data.SourceCodes.Count;
 
-        var InputString = "";
+        var inputString = "";
 
-        foreach (var in_char in Data.SourceCodes)
+        foreach (var value in Data.SourceCodes)
         {
-            InputString = InputString + (char) in_char;
+            inputString = inputString + (char) value;
         }
         //create our checkdigit, if there is one
         var checksum = "";
-        if (_digits != Code11CheckDigitOptions.None)
+        if (_checkDigit != Code11CheckDigitOptions.None)
         {
-            var firstCheckDigit = CreateCheckDigit(InputString, 10);
+            var firstCheckDigit = CreateCheckDigit(inputString, 10);
             checksum = checksum + firstCheckDigit;
             //if we are appending a second digit              
             //if user wants it, or Automatic and over 9 chars... 
             if (
-                _digits == Code11CheckDigitOptions.Two
+                _checkDigit == Code11CheckDigitOptions.Two
                 || (inputLength > 9
                     && CheckDigit == Code11CheckDigitOptions.Automatic)
                 )
             {
-                checksum = checksum + CreateCheckDigit(InputString + firstCheckDigit, 9);
+                checksum = checksum + CreateCheckDigit(inputString + firstCheckDigit, 9);
             }
         }
 
@@ -99,16 +99,16 @@ internal class Code11Encoder : WideNarrowEncoder
         return code.ToString();
     }
 
-    private char CreateCheckDigit(string InputString, int maxWeight)
+    private char CreateCheckDigit(string inputString, int maxWeight)
     {
-        var inputLength = InputString.Length;
+        var inputLength = inputString.Length;
 
         var sum = 0;
         var weight = 0;
         for (var iPos = inputLength - 1; iPos >= 0; iPos--)
         {
             weight++;
-            sum = sum + STR_ValidChars.IndexOf(InputString[iPos])*weight;
+            sum = sum + STR_ValidChars.IndexOf(inputString[iPos])*weight;
             if (weight == maxWeight)
                 weight = 0;
         }

@@ -103,55 +103,55 @@ internal class Code128Encoder : ModuleEncoder
 
     #region Encoding
 
-    private static bool CheckForA(IEnumerable<int> inputstring)
+    private static bool CheckForA(IEnumerable<int> codes)
     {
-        foreach (var in_char in inputstring)
+        foreach (var code in codes)
         {
-            if (in_char < 0 || in_char > 127)
+            if (code < 0 || code > 127)
             {
-                if (in_char != BarcodeData.FunctionCode1 && in_char != BarcodeData.FunctionCode2 &&
-                    in_char != BarcodeData.FunctionCode3 && in_char != BarcodeData.FunctionCode4) return false;
+                if (code != BarcodeData.FunctionCode1 && code != BarcodeData.FunctionCode2 &&
+                    code != BarcodeData.FunctionCode3 && code != BarcodeData.FunctionCode4) return false;
             }
         }
         return true;
     }
 
-    private static bool CheckForAandIsA(IEnumerable<int> inputstring)
+    private static bool CheckForAandIsA(IEnumerable<int> codes)
     {
-        foreach (var in_char in inputstring)
+        foreach (var code in codes)
         {
-            if (in_char < 0 || in_char > 95)
+            if (code < 0 || code > 95)
             {
-                if (in_char != BarcodeData.FunctionCode1 && in_char != BarcodeData.FunctionCode2 &&
-                    in_char != BarcodeData.FunctionCode3 && in_char != BarcodeData.FunctionCode4) return false;
+                if (code != BarcodeData.FunctionCode1 && code != BarcodeData.FunctionCode2 &&
+                    code != BarcodeData.FunctionCode3 && code != BarcodeData.FunctionCode4) return false;
             }
         }
         return true;
     }
 
-    private static bool CheckForBandIsB(IEnumerable<int> inputstring)
+    private static bool CheckForBandIsB(IEnumerable<int> codes)
     {
-        foreach (var in_char in inputstring)
+        foreach (var code in codes)
         {
-            if (in_char < 32 || in_char > 127)
+            if (code < 32 || code > 127)
             {
-                if (in_char != BarcodeData.FunctionCode1 && in_char != BarcodeData.FunctionCode2 &&
-                    in_char != BarcodeData.FunctionCode3 && in_char != BarcodeData.FunctionCode4) return false;
+                if (code != BarcodeData.FunctionCode1 && code != BarcodeData.FunctionCode2 &&
+                    code != BarcodeData.FunctionCode3 && code != BarcodeData.FunctionCode4) return false;
             }
         }
         return true;
     }
 
-    private static bool CheckForCandIsC(IEnumerable<int> inputstring)
+    private static bool CheckForCandIsC(IEnumerable<int> codes)
     {
         var numCount = 0;
-        foreach (var in_char in inputstring)
+        foreach (var code in codes)
         {
-            if (in_char >= 0X30 && in_char <= 0X39)
+            if (code >= 0X30 && code <= 0X39)
             {
                 numCount++;
             }
-            else if (in_char == BarcodeData.FunctionCode1)
+            else if (code == BarcodeData.FunctionCode1)
             {
                 if (BarcodeUtilities.IsOdd(numCount))
                 {
@@ -170,17 +170,17 @@ internal class Code128Encoder : ModuleEncoder
     /// <summary>
     /// SubSet B is a more complete set of characters 
     /// </summary>
-    /// <param name="inputstring"></param>
+    /// <param name="codes"></param>
     /// <returns></returns>
-    private static string CreateSubB(IEnumerable<int> inputstring)
+    private static string CreateSubB(IEnumerable<int> codes)
     {
         var checksum = 104;
         var sb = new StringBuilder();
         sb.Append(SUBSET_B);
         var weight = 1;
-        foreach (var in_char in inputstring)
+        foreach (var code in codes)
         {
-            var encodedCode = EncodeSubsetB(in_char);
+            var encodedCode = EncodeSubsetB(code);
             sb.Append((char) encodedCode);
             checksum = checksum + encodedCode*weight++;
         }
@@ -190,15 +190,15 @@ internal class Code128Encoder : ModuleEncoder
         return sb.ToString();
     }
 
-    private static string CreateSubA(IEnumerable<int> inputstring)
+    private static string CreateSubA(IEnumerable<int> codes)
     {
         var checksum = 103;
         var sb = new StringBuilder();
         sb.Append(SUBSET_A);
         var weight = 1;
-        foreach (var in_char in inputstring)
+        foreach (var code in codes)
         {
-            var encodedCode = EncodeSubsetA(in_char);
+            var encodedCode = EncodeSubsetA(code);
             sb.Append((char) encodedCode);
             checksum = checksum + encodedCode*weight++;
         }
@@ -209,45 +209,45 @@ internal class Code128Encoder : ModuleEncoder
     }
 
 
-    private static string CreateSubC(List<int> inputstring)
+    private static string CreateSubC(List<int> codes)
     {
         var checksum = 105;
         var sb = new StringBuilder();
         sb.Append(SUBSET_C);
-        var len = inputstring.Count;
+        var len = codes.Count;
         var weight = 1;
         var outChar = 0;
         var isTwoDigit = true;
-        var spclnumfound = false;
+        var codeComplete = false;
         for (var iPos = 0; iPos < len; iPos++)
         {
             if (isTwoDigit)
             {
-                if (inputstring[iPos] == BarcodeData.FunctionCode1)
+                if (codes[iPos] == BarcodeData.FunctionCode1)
                 {
                     outChar = BarcodeData.FunctionCode1;
-                    spclnumfound = true;
+                    codeComplete = true;
                 }
                 else
                 {
-                    outChar = BarcodeUtilities.DigitValue((char) inputstring[iPos])*10;
+                    outChar = BarcodeUtilities.DigitValue((char) codes[iPos])*10;
                 }
                 isTwoDigit = false;
             }
             else
             {
-                outChar += BarcodeUtilities.DigitValue((char) inputstring[iPos]);
-                spclnumfound = true;
+                outChar += BarcodeUtilities.DigitValue((char) codes[iPos]);
+                codeComplete = true;
 
             }
-            if (spclnumfound)
+            if (codeComplete)
             {
-                var encoded_char = EncodeSubsetC(outChar);
-                sb.Append((char) encoded_char);
-                checksum = checksum + encoded_char*weight;
+                var encodedChar = EncodeSubsetC(outChar);
+                sb.Append((char) encodedChar);
+                checksum = checksum + encodedChar*weight;
                 weight++;
 
-                spclnumfound = false;
+                codeComplete = false;
                 isTwoDigit = true;
             }
         }
@@ -262,9 +262,9 @@ internal class Code128Encoder : ModuleEncoder
     protected static string EncodeAuto(List<int> data)
     {
         var sb = new StringBuilder();
-        var curr_input_type = DetectInputType(data);
+        var currentType = DetectInputType(data);
 
-        switch (curr_input_type)
+        switch (currentType)
         {
             case InputType.SubsetA:
                 sb.Append(SUBSET_A);
@@ -281,37 +281,37 @@ internal class Code128Encoder : ModuleEncoder
         while (offset < data.Count)
         {
             var subdata = data.GetRange(offset, data.Count - offset);
-            switch (curr_input_type)
+            switch (currentType)
             {
 
                 case InputType.SubsetC:
-                    var possCount = IsEnoughMod(subdata);
-                    var consumed_chars = 0;
+                    var possCount = CountSubsetCDigits(subdata);
+                    var consumedChars = 0;
                     for (var j = 0; j < possCount; j++)
                     {
                         if (subdata[j] == BarcodeData.FunctionCode1)
                         {
                             sb.Append(EncodeSubsetC(BarcodeData.FunctionCode1));
-                            consumed_chars++;
+                            consumedChars++;
                         }
                         else if (j + 1 < possCount)
                         {
                             sb.Append(EncodeSubsetC((subdata[j] - 48) * 10 + (subdata[j + 1] - 48)));
                             j++;
-                            consumed_chars += 2;
+                            consumedChars += 2;
                         }
                     }
-                    offset += consumed_chars;
+                    offset += consumedChars;
 
-                    if (consumed_chars != possCount && offset < data.Count)
+                    if (consumedChars != possCount && offset < data.Count)
                     {
-                        curr_input_type = DetectInputType(data.GetRange(offset, data.Count - offset));
-                        sb.Append(i_put_arranged_A_or_B_subset(curr_input_type));
+                        currentType = DetectInputType(data.GetRange(offset, data.Count - offset));
+                        sb.Append(GetSubsetSwitch(currentType));
                     }
                     else if (offset < data.Count && possCount == 0)
                     {
-                        curr_input_type = DetectInputType(data.GetRange(offset, data.Count - offset));
-                        sb.Append(i_put_arranged_A_or_B_subset(curr_input_type));
+                        currentType = DetectInputType(data.GetRange(offset, data.Count - offset));
+                        sb.Append(GetSubsetSwitch(currentType));
                     }
                     break;
                 case InputType.SubsetA:
@@ -319,14 +319,14 @@ internal class Code128Encoder : ModuleEncoder
                     var isEvenA = BarcodeUtilities.IsEven(numCountA);
                     if (numCountA >= 4 && isEvenA)
                     {
-                        curr_input_type = InputType.SubsetC;
-                        sb.Append(i_put_arranged_A_or_B_subset(curr_input_type));
+                        currentType = InputType.SubsetC;
+                        sb.Append(GetSubsetSwitch(currentType));
                     }
                     else if (numCountA >= 5 && !isEvenA)
                     {
                         sb.Append(EncodeSubsetA(subdata[0]));
-                        curr_input_type = InputType.SubsetC;
-                        sb.Append(i_put_arranged_A_or_B_subset(curr_input_type));
+                        currentType = InputType.SubsetC;
+                        sb.Append(GetSubsetSwitch(currentType));
                         offset++;
                     }
                     else if (DetectSubsetB(subdata) == 1)
@@ -337,8 +337,8 @@ internal class Code128Encoder : ModuleEncoder
                     }
                     else if (DetectSubsetB(subdata) > 1)
                     {
-                        curr_input_type = InputType.SubsetB;
-                        sb.Append(i_put_arranged_A_or_B_subset(curr_input_type));
+                        currentType = InputType.SubsetB;
+                        sb.Append(GetSubsetSwitch(currentType));
                     }
                     else
                     {
@@ -351,14 +351,14 @@ internal class Code128Encoder : ModuleEncoder
                     var isEvenB = BarcodeUtilities.IsEven(numCountB);
                     if (numCountB >= 4 && isEvenB)
                     {
-                        curr_input_type = InputType.SubsetC;
-                        sb.Append(i_put_arranged_A_or_B_subset(curr_input_type));
+                        currentType = InputType.SubsetC;
+                        sb.Append(GetSubsetSwitch(currentType));
                     }
                     else if (numCountB >= 5 && !isEvenB)
                     {
                         sb.Append(EncodeSubsetB(subdata[0]));
-                        curr_input_type = InputType.SubsetC;
-                        sb.Append(i_put_arranged_A_or_B_subset(curr_input_type));
+                        currentType = InputType.SubsetC;
+                        sb.Append(GetSubsetSwitch(currentType));
                         offset++;
                     }
                     else if (DetectSubsetA(subdata) == 1)
@@ -369,8 +369,8 @@ internal class Code128Encoder : ModuleEncoder
                     }
                     else if (DetectSubsetA(subdata) > 1)
                     {
-                        curr_input_type = InputType.SubsetA;
-                        sb.Append(i_put_arranged_A_or_B_subset(curr_input_type));
+                        currentType = InputType.SubsetA;
+                        sb.Append(GetSubsetSwitch(currentType));
                     }
                     else
                     {
@@ -444,12 +444,12 @@ internal class Code128Encoder : ModuleEncoder
         throw new ArgumentException("Invalid Encoding for code128 subset C");
     }
 
-    private static int DetectSubsetB(IEnumerable<int> input_data)
+    private static int DetectSubsetB(IEnumerable<int> codes)
     {
         var numCount = 0;
-        foreach (var in_char in input_data)
+        foreach (var code in codes)
         {
-            if (IsB(in_char))
+            if (IsB(code))
             {
                 numCount++;
             }
@@ -461,12 +461,12 @@ internal class Code128Encoder : ModuleEncoder
         return numCount;
     }
 
-    private static int DetectSubsetA(IEnumerable<int> input_data)
+    private static int DetectSubsetA(IEnumerable<int> codes)
     {
         var numCount = 0;
-        foreach (var in_char in input_data)
+        foreach (var code in codes)
         {
-            if (IsA(in_char))
+            if (IsA(code))
             {
                 numCount++;
             }
@@ -479,12 +479,12 @@ internal class Code128Encoder : ModuleEncoder
     }
 
     // 4 or more numbers means subsetC
-    private static int ScanForNumbers(IEnumerable<int> input_data)
+    private static int ScanForNumbers(IEnumerable<int> codes)
     {
         var numCount = 0;
-        foreach (var in_char in input_data)
+        foreach (var code in codes)
         {
-            if ((in_char >= 0x30) && (in_char <= 0x39))
+            if ((code >= 0x30) && (code <= 0x39))
             {
                 numCount++;
             }
@@ -496,38 +496,38 @@ internal class Code128Encoder : ModuleEncoder
         return numCount;
     }
 
-    private static InputType DetectInputType(List<int> input_data)
+    private static InputType DetectInputType(List<int> codes)
     {
-        var numCount = IsEngough(input_data);
+        var numCount = CountLeadingDigits(codes);
         if (numCount == 2)
             return InputType.SubsetC;
         if (numCount >= 4)
             return InputType.SubsetC;
 
-        var bf = false;
-        foreach (var in_char in input_data)
+        var foundB = false;
+        foreach (var code in codes)
         {
-            if (IsB(in_char))
-                bf = true;
+            if (IsB(code))
+                foundB = true;
 
-            if (bf == false && IsA(in_char))
+            if (foundB == false && IsA(code))
                 return InputType.SubsetA;
         }
 
         return InputType.SubsetB;
     }
 
-    private static int IsEngough(List<int> input_data)
+    private static int CountLeadingDigits(List<int> codes)
     {
 
         var numCount = 0;
-        for (var iPos = 0; iPos < input_data.Count; iPos++)
+        for (var iPos = 0; iPos < codes.Count; iPos++)
         {
-            if ((input_data[iPos] >= 48) && (input_data[iPos] <= 57))
+            if ((codes[iPos] >= 48) && (codes[iPos] <= 57))
             {
                 numCount++;
             }
-            else if (input_data[iPos] == BarcodeData.FunctionCode1)
+            else if (codes[iPos] == BarcodeData.FunctionCode1)
             {
                 if (BarcodeUtilities.IsEven(iPos))
                 {
@@ -546,18 +546,18 @@ internal class Code128Encoder : ModuleEncoder
         return numCount;
     }
 
-    private static int IsEnoughMod(List<int> input_data)
+    private static int CountSubsetCDigits(List<int> codes)
     {
         var numCount = 0;
         var goodCount = 0;
-        for (var iPos = 0; iPos < input_data.Count; iPos++)
+        for (var iPos = 0; iPos < codes.Count; iPos++)
         {
-            if ((input_data[iPos] >= 48) && (input_data[iPos] <= 57))
+            if ((codes[iPos] >= 48) && (codes[iPos] <= 57))
             {
                 numCount++;
                 goodCount++;
             }
-            else if (input_data[iPos] == BarcodeData.FunctionCode1)
+            else if (codes[iPos] == BarcodeData.FunctionCode1)
             {
                 if (BarcodeUtilities.IsEven(goodCount))
                 {
@@ -587,9 +587,9 @@ internal class Code128Encoder : ModuleEncoder
     }
     #region Helpers
 
-    private static char i_put_arranged_A_or_B_subset(InputType curr_input_type)
+    private static char GetSubsetSwitch(InputType currentType)
     {
-        switch (curr_input_type)
+        switch (currentType)
         {
             case InputType.SubsetA:
                 return 'e';
