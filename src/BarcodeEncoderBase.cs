@@ -10,9 +10,9 @@ internal abstract class BarcodeEncoderBase
 	protected BarcodeData Data { get { return context.Data; } }
 	protected virtual int MinLength { get { return 1; } }
 
-	protected BarcodeEncoderBase(BarcodeRenderer bcx)
+	protected BarcodeEncoderBase(BarcodeRenderer renderer)
 	{
-		context = bcx;
+		context = renderer;
 	}
 
 	protected abstract string EncodeText();

@@ -102,8 +102,8 @@ internal class Code39Barcode : WideNarrowEncoder
         StringBuilder result = new StringBuilder();
         result.Append(EncodeCharacter('*'));
         result.Append(StringResolver.Resolve("", 59495));
-        List<int> sars = AddCheckDigit ? base.Data.ExtendedCodes : base.Data.SourceCodes;
-        foreach (int c in sars)
+        List<int> codes = AddCheckDigit ? base.Data.ExtendedCodes : base.Data.SourceCodes;
+        foreach (int c in codes)
         {
             result.Append(EncodeCharacter((char) c));
             result.Append(StringResolver.Resolve("", 59495));

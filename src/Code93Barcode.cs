@@ -16,19 +16,13 @@ internal class Code93Barcode : ModuleEncoder {
 		}
 		symbols.Append(StringResolver.Resolve("", 61304)[FirstCheckIndex(symbols)]);
 		symbols.Append(StringResolver.Resolve("", 61304)[SecondCheckIndex(symbols)]);
-		{
-			System.Text.StringBuilder result = new System.Text.StringBuilder(StringResolver.Resolve("", 61561));
-			{
-				int i;
-				int index;
-				for (i = 0; i < symbols.Length; i++) {
-					index = StringResolver.Resolve("", 61304).IndexOf(symbols[i]);
-					result.Append(Patterns[index]);
-				}
-				result.Append(StringResolver.Resolve("", 57986));
-				return result.ToString();
-			}
+		System.Text.StringBuilder result = new System.Text.StringBuilder(StringResolver.Resolve("", 61561));
+		for (int i = 0; i < symbols.Length; i++) {
+			int index = StringResolver.Resolve("", 61304).IndexOf(symbols[i]);
+			result.Append(Patterns[index]);
 		}
+		result.Append(StringResolver.Resolve("", 57986));
+		return result.ToString();
 	}
 
 	private int FirstCheckIndex(System.Text.StringBuilder symbols) {
@@ -40,16 +34,10 @@ internal class Code93Barcode : ModuleEncoder {
 	}
 
 	private int CheckIndex(System.Text.StringBuilder symbols, int weightLimit) {
-		string text = symbols.ToString();
 		int sum = 0;
 		int weight = 1;
-		string reversed = BarcodeUtilities.Reverse(text);
-		char symbol;
-		int value;
-		string chars = reversed;
-		for (int i = 0; i < chars.Length; i++) {
-			symbol = chars[i];
-			value = StringResolver.Resolve("", 61304).IndexOf(symbol);
+		foreach (char symbol in BarcodeUtilities.Reverse(symbols.ToString())) {
+			int value = StringResolver.Resolve("", 61304).IndexOf(symbol);
 			sum += value * weight;
 			weight++;
 			if (weight == weightLimit) {

@@ -19,28 +19,28 @@ internal class ExtendedCode39Barcode : Code39Barcode
         {
             sb.Append(ExpandCharacter(c));
         }
-        char dch = ComputeCheckCharacter(sb.ToString());
-        base.Data.ExtendWithChar(AddCheckDigit, dch, ShowCheckDigit);
+        char checkCharacter = ComputeCheckCharacter(sb.ToString());
+        base.Data.ExtendWithChar(AddCheckDigit, checkCharacter, ShowCheckDigit);
     }
 
     protected override string EncodeText()
     {
-        StringBuilder sar = new StringBuilder();
-        sar.Append(EncodeCharacter('*'));
-        sar.Append(StringResolver.Resolve("", 59495));
-        System.Collections.Generic.List<int> re = AddCheckDigit ? base.Data.ExtendedCodes : base.Data.SourceCodes;
-        StringBuilder res = new StringBuilder();
-        foreach (int c in re)
+        StringBuilder result = new StringBuilder();
+        result.Append(EncodeCharacter('*'));
+        result.Append(StringResolver.Resolve("", 59495));
+        System.Collections.Generic.List<int> codes = AddCheckDigit ? base.Data.ExtendedCodes : base.Data.SourceCodes;
+        StringBuilder expanded = new StringBuilder();
+        foreach (int c in codes)
         {
-            res.Append(ExpandCharacter(c));
+            expanded.Append(ExpandCharacter(c));
         }
-        for (int i = 0; i < res.Length; i++)
+        for (int i = 0; i < expanded.Length; i++)
         {
-            sar.Append(EncodeCharacter(res[i]));
-            sar.Append(StringResolver.Resolve("", 59495));
+            result.Append(EncodeCharacter(expanded[i]));
+            result.Append(StringResolver.Resolve("", 59495));
         }
-        sar.Append(EncodeCharacter('*'));
-        return sar.ToString();
+        result.Append(EncodeCharacter('*'));
+        return result.ToString();
     }
 
     private string ExpandCharacter(int ch)

@@ -167,7 +167,7 @@ class Interleaved2Of5Symbol : WideNarrowEncoder
 class Standard2Of5Symbol : WideNarrowEncoder
 {
     #region Constants
-    private static readonly string[] SubsetOfCode128A =
+    private static readonly string[] Standard2Of5Codewords =
     {
         "nnnnwnwnnn", // 0
         "wnnnnnnnwn", // 1
@@ -247,9 +247,9 @@ class Standard2Of5Symbol : WideNarrowEncoder
         StringBuilder sb = new StringBuilder(S2O5StartCode);
         // add the check digit option
         List<int> dataValsToProcess = (AddCheckDigit) ? Data.ExtendedCodes : Data.SourceCodes;
-        foreach (int theVar in dataValsToProcess)
+        foreach (int code in dataValsToProcess)
         {
-            sb.Append(SubsetOfCode128A[theVar - 0x30]);
+            sb.Append(Standard2Of5Codewords[code - 0x30]);
         }
         sb.Append(S2O5EndCode);
         return sb.ToString();

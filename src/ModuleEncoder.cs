@@ -3,8 +3,8 @@ using System.Drawing;
 
 internal abstract class ModuleEncoder : BarcodeEncoderBase
 {
-	protected ModuleEncoder(BarcodeRenderer bcx)
-		: base(bcx)
+	protected ModuleEncoder(BarcodeRenderer renderer)
+		: base(renderer)
 	{
 	}
 
@@ -13,19 +13,19 @@ internal abstract class ModuleEncoder : BarcodeEncoderBase
 		List<RectangleF> result = new List<RectangleF>();
 		float x = (float)context.Options.XDimension.ToPixels();
 		var height = (int)context.Options.BarcodeHeight.ToPixels();
-		float x_pos = 0;
+		float xPos = 0;
 		bool bar = true;
 
 		foreach (char c in EncodedText)
 		{
-			int ord = BarcodeUtilities.DigitValue(c);
-			float bar_adj = ord * x;
+			int modules = BarcodeUtilities.DigitValue(c);
+			float barWidth = modules * x;
 			if (bar)
 			{
-				result.Add(new RectangleF(x_pos, 0, bar_adj, height));
+				result.Add(new RectangleF(xPos, 0, barWidth, height));
 			}
 			bar = !bar;
-			x_pos += bar_adj;
+			xPos += barWidth;
 		}
 		return result;
 	}
@@ -35,8 +35,8 @@ internal abstract class ModuleEncoder : BarcodeEncoderBase
 		double total = 0;
 		foreach (char c in EncodedText)
 		{
-			int ord = BarcodeUtilities.DigitValue(c);
-			total += ord;
+			int modules = BarcodeUtilities.DigitValue(c);
+			total += modules;
 		}
 		return total;
 	}

@@ -5,8 +5,8 @@ internal abstract class WideNarrowEncoder : BarcodeEncoderBase
 {
 	protected double WideRatio { get; set; }
 
-	protected WideNarrowEncoder(BarcodeRenderer bcx)
-		: base(bcx)
+	protected WideNarrowEncoder(BarcodeRenderer renderer)
+		: base(renderer)
 	{
 	}
 
@@ -29,18 +29,18 @@ internal abstract class WideNarrowEncoder : BarcodeEncoderBase
 		float x = (float)context.Options.XDimension.ToPixels();
 		float w = (float)(WideRatio * x);
 		var height = (int)context.Options.BarcodeHeight.ToPixels();
-		float x_pos = 0;
+		float xPos = 0;
 		bool bar = true;
 
 		foreach (char c in EncodedText)
 		{
-			float bar_adj = c == 'n' ? x : w;
+			float barWidth = c == 'n' ? x : w;
 			if (bar)
 			{
-				result.Add(new RectangleF(x_pos, 0, bar_adj, height));
+				result.Add(new RectangleF(xPos, 0, barWidth, height));
 			}
 			bar = !bar;
-			x_pos += bar_adj;
+			xPos += barWidth;
 		}
 		return result;
 	}
