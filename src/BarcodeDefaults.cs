@@ -73,13 +73,13 @@ internal static class BarcodeDefaults
     public const string Standard2Of5ShowCheckDigitTextDescription = "Show check digit in human readable text";
     public static readonly RenlaLia.WinForms.Interleaved2Of5Options DefaultInterleaved2Of5Options = new RenlaLia.WinForms.Interleaved2Of5Options(Interleaved2Of5CheckDigitDefault,
         Interleaved2Of5ShowCheckDigitTextDefault, BearerBarsDefault, /* BearerBarSize */
-        new RenlaLia.WinForms.UnitOfMeasure(5d, RenlaLia.WinForms.UnitOfMeasureType.Pixel), Gs1LeadingZeroDefault, Interleaved2Of5WideToNarrowRatioDefault);
+        new RenlaLia.WinForms.UnitOfMeasure(5d, RenlaLia.WinForms.UnitOfMeasureType.Pixel), Interleaved2Of5LeadingZeroDefault, Interleaved2Of5WideToNarrowRatioDefault);
     public const bool Interleaved2Of5CheckDigitDefault = false; // AddCheckDigit
     public const string Interleaved2Of5CheckDigitDescription = "Add check digit to Interleaved 2 of 5 barcodes";
     public const bool Interleaved2Of5ShowCheckDigitTextDefault = true; // ShowCheckDigitInText
     public const string Interleaved2Of5ShowCheckDigitTextDescription = "Show check digit in human readable text";
-    public const bool Gs1LeadingZeroDefault = true; // ZeroFill
-    public const string Gs1LeadingZeroDescription = "Add the digit 0 to beginning of barcode if the number of digits is not even";
+    public const bool Interleaved2Of5LeadingZeroDefault = true; // ZeroFill
+    public const string Interleaved2Of5LeadingZeroDescription = "Add the digit 0 to beginning of barcode if the number of digits is not even";
     public static readonly RenlaLia.WinForms.MsiPlesseyOptions DefaultMsiPlesseyOptions = new RenlaLia.WinForms.MsiPlesseyOptions(MsiPlesseyCheckDigitDefault, MsiPlesseyShowCheckDigitTextDefault);
     public static readonly RenlaLia.WinForms.Code11Options DefaultCode11Options = new RenlaLia.WinForms.Code11Options(Code11CheckDigitDefault, Code11CheckDigitEnabledDefault);
     public static readonly RenlaLia.WinForms.CodabarOptions DefaultCodabarOptions = new RenlaLia.WinForms.CodabarOptions(CodabarStartCharDefault, CodabarStopCharDefault,
@@ -177,7 +177,7 @@ internal static class BarcodeDefaults
     public const string ControlWidthDefault = "96px";
     public const string ControlWidthDescription = "Width of the entire control. Includes width of barcode, text, quiet zone, padding, border, and margin.";
 
-    public static readonly RenlaLia.WinForms.UnitOfMeasure DefaultBarcodeWidth = new RenlaLia.WinForms.UnitOfMeasure(192d, RenlaLia.WinForms.UnitOfMeasureType.Pixel);
+    public static readonly RenlaLia.WinForms.UnitOfMeasure DefaultBarcodeHeight = new RenlaLia.WinForms.UnitOfMeasure(192d, RenlaLia.WinForms.UnitOfMeasureType.Pixel);
     public const string BarcodeHeightDefault = "192px";
     public const string BarcodeHeightDescription = "Height of the barcode.  Does not include the height of text, quiet zone, padding, border, nor margin. This setting does not change when rotating the control.";
     public const string BarcodeWidthDescription = "Width of the barcode only.  Does not include the width of text, quiet zone, padding, border, nor margin. This setting does not change when rotating the control.";

@@ -85,7 +85,7 @@ namespace RenlaLia.WinForms
 		[Description("Add the digit 0 to beginning of barcode if the number of digits is not even")]
 		[RefreshProperties(RefreshProperties.All)]
 		[NotifyParentProperty(true)]
-		[DefaultValue(BarcodeDefaults.Gs1LeadingZeroDefault)]
+		[DefaultValue(BarcodeDefaults.Interleaved2Of5LeadingZeroDefault)]
 		public bool InsertLeadingZero
 		{
 			get;set;

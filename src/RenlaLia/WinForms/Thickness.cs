@@ -145,10 +145,8 @@ namespace RenlaLia.WinForms
             if (settingToLoad.Length == 0)
                 return;
 
-            string s = settingToLoad;
-            
                 Thickness thickness;
-                string[] args = s.Split(',');
+                string[] args = settingToLoad.Split(',');
                 switch (args.Length)
                 {
                     case 1:
@@ -206,14 +204,14 @@ namespace RenlaLia.WinForms
         {
             if (obj == null)
                 return false;
-            Thickness _thickness = obj as Thickness;
-            if (_thickness == null)
+            Thickness thickness = obj as Thickness;
+            if (thickness == null)
                 return false;
             else
-                return (Left == _thickness.Left &&
-                        Top == _thickness.Top &&
-                        Right == _thickness.Right &&
-                        Bottom == _thickness.Bottom);
+                return (Left == thickness.Left &&
+                        Top == thickness.Top &&
+                        Right == thickness.Right &&
+                        Bottom == thickness.Bottom);
         }
 
         /// <summary>

@@ -77,26 +77,26 @@ namespace RenlaLia.WinForms
                     return string.Empty;
                 }
 
-                Thickness is1 = (Thickness)value;
+                Thickness thickness = (Thickness)value;
 
                 TypeConverter uc = TypeDescriptor.GetConverter(typeof(UnitOfMeasure));
 
-                if (is1.Left == is1.Right && is1.Right == is1.Top && is1.Top == is1.Bottom)
+                if (thickness.Left == thickness.Right && thickness.Right == thickness.Top && thickness.Top == thickness.Bottom)
                 {
-                    return string.Join(", ", new string[] { uc.ConvertToString(context, culture, is1.Left) });
+                    return string.Join(", ", new string[] { uc.ConvertToString(context, culture, thickness.Left) });
                 }
-                else if (is1.Left == is1.Right && is1.Top == is1.Bottom)
+                else if (thickness.Left == thickness.Right && thickness.Top == thickness.Bottom)
                 {
-                    return string.Join(", ", new string[] { uc.ConvertToString(context, culture, is1.Left),
-                        uc.ConvertToString(context, culture,is1.Top) });
+                    return string.Join(", ", new string[] { uc.ConvertToString(context, culture, thickness.Left),
+                        uc.ConvertToString(context, culture,thickness.Top) });
                 }
                 else
                 {
                     return string.Join(", ", new string[] {
-                       uc.ConvertToString(context, culture, is1.Left),
-                       uc.ConvertToString(context, culture, is1.Top),
-                       uc.ConvertToString(context, culture, is1.Right),
-                       uc.ConvertToString(context, culture, is1.Bottom)
+                       uc.ConvertToString(context, culture, thickness.Left),
+                       uc.ConvertToString(context, culture, thickness.Top),
+                       uc.ConvertToString(context, culture, thickness.Right),
+                       uc.ConvertToString(context, culture, thickness.Bottom)
                        });
                 }
             }
@@ -111,9 +111,9 @@ namespace RenlaLia.WinForms
                 ConstructorInfo constructor = null;
                 object[] args = null;
 
-                Thickness ct = (Thickness)value;
+                Thickness thickness = (Thickness)value;
 
-                if(ct.IsEmpty) 
+                if(thickness.IsEmpty) 
                 {
                     constructor = typeof(Thickness).GetConstructor(new Type[0]);
                 }
@@ -121,7 +121,7 @@ namespace RenlaLia.WinForms
                 {
                     Type type = typeof(UnitOfMeasure);
                     constructor = typeof(Thickness).GetConstructor(new Type[] { type, type, type, type });
-                    args = new object[] { ct.Left, ct.Top, ct.Right, ct.Bottom };
+                    args = new object[] { thickness.Left, thickness.Top, thickness.Right, thickness.Bottom };
                 }
 
                 if (constructor != null)

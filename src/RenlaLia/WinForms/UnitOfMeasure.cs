@@ -146,12 +146,12 @@ namespace RenlaLia.WinForms
 								culture = CultureInfo.CurrentCulture;
 						}
 						string text = value.Trim().ToLower(CultureInfo.InvariantCulture);
-						int num1 = text.Length;
+						int length = text.Length;
 						int index = -1;
-						for ( int i = 0; i < num1; i++ )
+						for ( int i = 0; i < length; i++ )
 						{
-								char ch1 = text[i];
-								if ( ((ch1 < '0') || (ch1 > '9')) && ((ch1 != '-') && (ch1 != '.') && (ch1 != ',')) )
+								char ch = text[i];
+								if ( ((ch < '0') || (ch > '9')) && ((ch != '-') && (ch != '.') && (ch != ',')) )
 							break;
 						index = i;
 				}
@@ -159,7 +159,7 @@ namespace RenlaLia.WinForms
 					{
 							throw new FormatException();
 					}
-					if ( index < (num1 - 1) )
+					if ( index < (length - 1) )
 					{
 							this.type = ParseType( text.Substring( index + 1 ).Trim() );
 					}
@@ -167,11 +167,11 @@ namespace RenlaLia.WinForms
 					{
 						 this.type = defaultUnit;
 					}
-					string str2 = text.Substring( 0, index + 1 );
+					string number = text.Substring( 0, index + 1 );
 					try
 					{
-							TypeConverter converter1 = new SingleConverter();
-							this.value = (float)converter1.ConvertFromString( null, culture, str2 );
+							TypeConverter converter = new SingleConverter();
+							this.value = (float)converter.ConvertFromString( null, culture, number );
 							if ( type == UnitOfMeasureType.Pixel )
 							{
 									this.value = (int)this.value;
@@ -278,7 +278,7 @@ namespace RenlaLia.WinForms
 				/// </summary>
 				/// <param name="type">UnitOfMeasureType to convert</param>
 				/// <returns></returns>
-				private static string ParseType( UnitOfMeasureType type ) {
+				private static string FormatType( UnitOfMeasureType type ) {
 						switch (type) {
 								case UnitOfMeasureType.Pixel:
 										return "px";
@@ -363,11 +363,11 @@ namespace RenlaLia.WinForms
 						if ( this.IsEmpty ) {
 								return string.Empty;
 						}
-						string text1 = ( this.type == UnitOfMeasureType.Pixel ? 
+						string text = ( this.type == UnitOfMeasureType.Pixel ? 
 								( ( (int)this.value ).ToString( formatProvider ) ) :
 								( ( (float)this.value ).ToString( formatProvider ) ) );
 
-						return text1 + UnitOfMeasure.ParseType( this.type );
+						return text + UnitOfMeasure.FormatType( this.type );
 				}
 				#endregion
 
@@ -394,53 +394,53 @@ namespace RenlaLia.WinForms
 						if ( type == toType ) {
 								return value;
 						}
-						double num1;
+						double unitsPerInch;
 						switch ( type ) {
 								case UnitOfMeasureType.Pixel:
-										num1 = BarcodeUtilities.PixelsPerInch;
+										unitsPerInch = BarcodeUtilities.PixelsPerInch;
 										break;
 								case UnitOfMeasureType.Mil:
-										num1 = 1000.0;
+										unitsPerInch = 1000.0;
 										break;
 								case UnitOfMeasureType.Inch:
-										num1 = 1.0;
+										unitsPerInch = 1.0;
 										break;
 								case UnitOfMeasureType.Mm:
-										num1 = 25.4;
+										unitsPerInch = 25.4;
 										break;
 								case UnitOfMeasureType.Cm:
-										num1 = 2.54;
+										unitsPerInch = 2.54;
 										break;
 								case UnitOfMeasureType.Twip:
-										num1 = 1440.0;
+										unitsPerInch = 1440.0;
 										break;
 								case UnitOfMeasureType.Point:
-										num1 = 72.0;
+										unitsPerInch = 72.0;
 										break;
 								default:
 										throw new ArgumentOutOfRangeException();
 						}
 						switch ( toType ) {
 								case UnitOfMeasureType.Pixel:
-										return ((value / num1) * BarcodeUtilities.PixelsPerInch);
+										return ((value / unitsPerInch) * BarcodeUtilities.PixelsPerInch);
 
 								case UnitOfMeasureType.Mil:
-										return ((value / num1) * 1000.0);
+										return ((value / unitsPerInch) * 1000.0);
 
 								case UnitOfMeasureType.Inch:
-										return ((value / num1) * 1.0);
+										return ((value / unitsPerInch) * 1.0);
 
 								case UnitOfMeasureType.Mm:
-										return ((value / num1) * 25.4);
+										return ((value / unitsPerInch) * 25.4);
 
 								case UnitOfMeasureType.Cm:
-										return ((value / num1) * 2.54);
+										return ((value / unitsPerInch) * 2.54);
 
 								case UnitOfMeasureType.Twip:
-										return ((value / num1) * 1440.0);
+										return ((value / unitsPerInch) * 1440.0);
 
 								case UnitOfMeasureType.Point:
-										return ((value / num1) * 72.0);
+										return ((value / unitsPerInch) * 72.0);
 						}
 						throw new ArgumentOutOfRangeException();
 				}
@@ -513,9 +513,9 @@ namespace RenlaLia.WinForms
 								return false;
 						}
 
-						UnitOfMeasure unit1 = (UnitOfMeasure)obj;
+						UnitOfMeasure unit = (UnitOfMeasure)obj;
 
-						if ((unit1.type == type) && BarcodeUtilities.ApproximatelyEqual(unit1.value, value)) {
+						if ((unit.type == type) && BarcodeUtilities.ApproximatelyEqual(unit.value, value)) {
 								return true;
 						}
 						return false;
@@ -600,8 +600,8 @@ namespace RenlaLia.WinForms
 						string text = value as string;
 						if ( text != null )
 						{
-								string text2 = text.Trim();
-								if ( text2.Length == 0 )
+								string trimmed = text.Trim();
+								if ( trimmed.Length == 0 )
 								{
 									return new UnitOfMeasure( 0 );
 								}
@@ -609,11 +609,11 @@ namespace RenlaLia.WinForms
 								{
 									if ( culture != null )
 									{
-										return UnitOfMeasure.Parse(text2, culture );
+										return UnitOfMeasure.Parse(trimmed, culture );
 									}
 									else
 									{
-										return UnitOfMeasure.Parse(text2, CultureInfo.CurrentCulture );
+										return UnitOfMeasure.Parse(trimmed, CultureInfo.CurrentCulture );
 									}
 								}
 						}
@@ -640,15 +640,15 @@ namespace RenlaLia.WinForms
 						}
 						
 						if ( ( destinationType == typeof( InstanceDescriptor ) ) && ( value != null ) ) {
-								UnitOfMeasure unit2 = (UnitOfMeasure)value;
+								UnitOfMeasure unit = (UnitOfMeasure)value;
 								MemberInfo member = null;
 								object[] args = null;
-								if ( unit2.IsEmpty ) {
+								if ( unit.IsEmpty ) {
 										member = typeof( UnitOfMeasure ).GetField("Empty");
 								}
 								else {
 										member = typeof( UnitOfMeasure ).GetConstructor( new Type[] { typeof( double ), typeof( UnitOfMeasureType ) } );
-										args = new object[] {  unit2.Value , unit2.Type  };
+										args = new object[] {  unit.Value , unit.Type  };
 								}
 								if ( member != null ) {
 										return new InstanceDescriptor( member, args );
