@@ -156,7 +156,7 @@ internal class BarcodeRenderer {
                 regions[0].Dispose();
                 format.Dispose();
 
-                size = new SizeF(bounds.Width + 2F, bounds.Height + 0);
+                size = new SizeF(bounds.Width + 2F, bounds.Height);
             }
         }
 
@@ -314,7 +314,7 @@ internal class BarcodeRenderer {
 
         // Stage 2: Erase the image in our background color
         using (Brush brush = new SolidBrush(Options.BackColor)) {
-            graphics.FillRectangle(brush, 0, 0, (float)size.Width, (float)size.Height);
+            graphics.FillRectangle(brush, 0, 0, size.Width, size.Height);
         }
 
         graphics.TextRenderingHint = Options.TextAntiAlias;
@@ -458,8 +458,7 @@ internal class BarcodeRenderer {
                         + (float)Options.ImagePadding.Left.ToPixels()
                         + leftExtension
                         + (barcodeSize.Width - textSize.Width) / 2
-                        + rectBearerWidth
-                        + 0;
+                        + rectBearerWidth;
                     break;
                 }
             case System.Windows.Forms.HorizontalAlignment.Right: {
@@ -471,8 +470,7 @@ internal class BarcodeRenderer {
                         + (float)Options.ImagePadding.Left.ToPixels()
                         + leftExtension
                         + barcodeSize.Width - textSize.Width
-                        + rectBearerWidth
-                        + 0;
+                        + rectBearerWidth;
                     break;
                 }
             default: {
@@ -507,8 +505,7 @@ internal class BarcodeRenderer {
                         + (float)Options.ImageMargin.Left.ToPixels()
                         + (float)Options.ImagePadding.Left.ToPixels()
                         + leftExtension
-                        + rectBearerWidth
-                        + 0;
+                        + rectBearerWidth;
                     break;
                 }
             case System.Windows.Forms.HorizontalAlignment.Center: {
@@ -527,8 +524,7 @@ internal class BarcodeRenderer {
                         + (float)Options.ImagePadding.Left.ToPixels()
                         + leftExtension
                         + (barcodeSize.Width - bottomTextSize.Width) / 2
-                        + rectBearerWidth
-                        + 0;
+                        + rectBearerWidth;
                     break;
                 }
             case System.Windows.Forms.HorizontalAlignment.Right: {
@@ -547,8 +543,7 @@ internal class BarcodeRenderer {
                         + (float)Options.ImagePadding.Left.ToPixels()
                         + leftExtension
                         + barcodeSize.Width - bottomTextSize.Width
-                        + rectBearerWidth
-                        + 0;
+                        + rectBearerWidth;
                     break;
                 }
             default: {
@@ -705,8 +700,7 @@ internal class BarcodeRenderer {
                         + (float)Options.ImageMargin.Left.ToPixels()
                         + (float)Options.ImagePadding.Left.ToPixels()
                         + leftExtension
-                        + rectBearerWidth
-                        + 0;
+                        + rectBearerWidth;
                     break;
                 }
             case BarcodeTextPosition.BottomLeft:
@@ -722,8 +716,7 @@ internal class BarcodeRenderer {
                         + (float)Options.ImageMargin.Left.ToPixels()
                         + (float)Options.ImagePadding.Left.ToPixels()
                         + leftExtension
-                        + rectBearerWidth
-                        + 0;
+                        + rectBearerWidth;
                     break;
                 }
             default: {
