@@ -32,14 +32,14 @@ namespace RenlaLia.WinForms
 				if (((string)value).Length == 0)
 					return new Code11Options();
 				var array = ((string)value).Split(',');
-				var bool_tc = new BooleanConverter();
-				var enum_tc = new EnumConverter(typeof(Code11CheckDigitOptions));
+				var boolConverter = new BooleanConverter();
+				var enumConverter = new EnumConverter(typeof(Code11CheckDigitOptions));
 
 				if (array.Length == 2)
 				{
 					var result = new Code11Options();
-					result.CheckDigit = (Code11CheckDigitOptions)enum_tc.ConvertFromString(context, culture, array[0]);
-					result.ShowCheckDigit = (bool)bool_tc.ConvertFromString(context, culture, array[1]);
+					result.CheckDigit = (Code11CheckDigitOptions)enumConverter.ConvertFromString(context, culture, array[0]);
+					result.ShowCheckDigit = (bool)boolConverter.ConvertFromString(context, culture, array[1]);
 					return result;
 				}
 				throw new ArgumentException(Resources.Code11OptionsConverter_invalid_arg, Resources.Code11OptionsConverter_invalid_arg_name);
@@ -60,13 +60,13 @@ namespace RenlaLia.WinForms
 				if (value == null)
 					return String.Empty;
 
-				var cast_val = (Code11Options)value;
-				var bool_tc = TypeDescriptor.GetConverter(typeof(Boolean));
-				var enum_tc = TypeDescriptor.GetConverter(typeof(Code11CheckDigitOptions));
+				var options = (Code11Options)value;
+				var boolConverter = TypeDescriptor.GetConverter(typeof(Boolean));
+				var enumConverter = TypeDescriptor.GetConverter(typeof(Code11CheckDigitOptions));
 				return String.Join(Resources.Code11OptionsConverter_separator,
 					new string[] {
-						enum_tc.ConvertToString(context, culture, cast_val.CheckDigit),
-						bool_tc.ConvertToString(context, culture, cast_val.ShowCheckDigit)
+						enumConverter.ConvertToString(context, culture, options.CheckDigit),
+						boolConverter.ConvertToString(context, culture, options.ShowCheckDigit)
 					});
 			}
 			else if (destinationType == typeof(System.ComponentModel.Design.Serialization.InstanceDescriptor))
@@ -74,16 +74,16 @@ namespace RenlaLia.WinForms
 				if (value == null)
 					return null;
 
-				var cast_val = (Code11Options)value;
+				var options = (Code11Options)value;
 				System.Reflection.ConstructorInfo ctor;
 				object[] values;
-				var bool_type = typeof(Boolean);
-				var enum_type = typeof(Code11CheckDigitOptions);
+				var boolType = typeof(Boolean);
+				var enumType = typeof(Code11CheckDigitOptions);
 
 				ctor = typeof(Code11Options).GetConstructor(
-					new Type[] {enum_type, bool_type});
+					new Type[] {enumType, boolType});
 
-				values = new object[] { cast_val.CheckDigit, cast_val.ShowCheckDigit};
+				values = new object[] { options.CheckDigit, options.ShowCheckDigit};
 				if (ctor != null)
 				{
 					return new System.ComponentModel.Design.Serialization.InstanceDescriptor(ctor, values);

@@ -32,15 +32,15 @@ namespace RenlaLia.WinForms
 				if (((string)value).Length == 0)
 					return new Code39Options();
 				var array = ((string)value).Split(',');
-				var bool_tc = new BooleanConverter();
-				var double_tc = new DoubleConverter();
+				var boolConverter = new BooleanConverter();
+				var doubleConverter = new DoubleConverter();
 
 				if (array.Length == 3)
 				{
 					var result = new Code39Options();
-					result.AddCheckDigit = (bool)bool_tc.ConvertFromString(context, culture, array[0]);
-					result.ShowCheckDigit = (bool)bool_tc.ConvertFromString(context, culture, array[1]);
-					result.WideToNarrowRatio = (double)double_tc.ConvertFromString(context, System.Globalization.CultureInfo.InvariantCulture, array[2]);
+					result.AddCheckDigit = (bool)boolConverter.ConvertFromString(context, culture, array[0]);
+					result.ShowCheckDigit = (bool)boolConverter.ConvertFromString(context, culture, array[1]);
+					result.WideToNarrowRatio = (double)doubleConverter.ConvertFromString(context, System.Globalization.CultureInfo.InvariantCulture, array[2]);
 					return result;
 				}
 				throw new ArgumentException(Resources.Code39OptionsConverter_invalid_arg);
@@ -61,14 +61,14 @@ namespace RenlaLia.WinForms
 				if (value == null)
 					return String.Empty;
 
-				var cast_val = (Code39Options)value;
-				var bool_tc = TypeDescriptor.GetConverter(typeof(Boolean));
-				var double_tc = TypeDescriptor.GetConverter(typeof(Double));
+				var options = (Code39Options)value;
+				var boolConverter = TypeDescriptor.GetConverter(typeof(Boolean));
+				var doubleConverter = TypeDescriptor.GetConverter(typeof(Double));
 				return String.Join(Resources.Code39OptionsConverter_separator,
 					new string[] {
-						bool_tc.ConvertToString(context, culture, cast_val.AddCheckDigit),
-						bool_tc.ConvertToString(context, culture, cast_val.ShowCheckDigit),
-						double_tc.ConvertToString(context, System.Globalization.CultureInfo.InvariantCulture, cast_val.WideToNarrowRatio)
+						boolConverter.ConvertToString(context, culture, options.AddCheckDigit),
+						boolConverter.ConvertToString(context, culture, options.ShowCheckDigit),
+						doubleConverter.ConvertToString(context, System.Globalization.CultureInfo.InvariantCulture, options.WideToNarrowRatio)
 					});
 			}
 			else if (destinationType == typeof(System.ComponentModel.Design.Serialization.InstanceDescriptor))
@@ -76,18 +76,18 @@ namespace RenlaLia.WinForms
 				if (value == null)
 					return null;
 
-				var cast_val = (Code39Options)value;
+				var options = (Code39Options)value;
 				System.Reflection.ConstructorInfo ctor;
 				object[] values;
-				var bool_type = typeof(Boolean);
-				var double_type = typeof(Double);
+				var boolType = typeof(Boolean);
+				var doubleType = typeof(Double);
 
 				ctor = typeof(Code39Options).GetConstructor(
-					new Type[] {bool_type, bool_type, double_type });
+					new Type[] {boolType, boolType, doubleType });
 
-				values = new object[] { cast_val.AddCheckDigit,
-						cast_val.ShowCheckDigit,
-						cast_val.WideToNarrowRatio };
+				values = new object[] { options.AddCheckDigit,
+						options.ShowCheckDigit,
+						options.WideToNarrowRatio };
 				if (ctor != null)
 				{
 					return new System.ComponentModel.Design.Serialization.InstanceDescriptor(ctor, values);
