@@ -132,7 +132,7 @@ namespace RenlaLia.WinForms
                 if (value == null)
                     return null;
                 Interleaved2Of5Options settingsInstance = (Interleaved2Of5Options)value;
-                ConstructorInfo con = typeof(Interleaved2Of5Options).GetConstructor(
+                ConstructorInfo ctor = typeof(Interleaved2Of5Options).GetConstructor(
                     new Type[] {
                         typeof(bool), typeof(bool), typeof(Interleaved2Of5BearerBars), typeof(UnitOfMeasure), 
                         typeof(bool), typeof(double)});
@@ -140,8 +140,8 @@ namespace RenlaLia.WinForms
                     settingsInstance.AddCheckDigit, settingsInstance.ShowCheckDigit, 
                     settingsInstance.BearerBars, settingsInstance.BearerBarsWidth, 
                     settingsInstance.InsertLeadingZero, settingsInstance.WideToNarrowRatio };
-                if (con != null)
-                    return new InstanceDescriptor(con, args);
+                if (ctor != null)
+                    return new InstanceDescriptor(ctor, args);
                 return null;
             }
             return base.ConvertTo(context, culture, value, destinationType);
