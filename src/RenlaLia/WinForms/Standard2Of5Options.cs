@@ -63,14 +63,14 @@ namespace RenlaLia.WinForms
 		internal string 
 		ToDelimitedString()
 		{
-			string[] s = new string[3];
+			string[] parts = new string[3];
 			// The separator and the number format both follow the current culture, so the text
 			// must be read back under the same culture it was written in.
 			string divider = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
-			s[0] = AddCheckDigit.ToString();
-			s[1] = ShowCheckDigit.ToString();
-			s[2] = WideToNarrowRatio.ToString();
-			return String.Join(divider,s);
+			parts[0] = AddCheckDigit.ToString();
+			parts[1] = ShowCheckDigit.ToString();
+			parts[2] = WideToNarrowRatio.ToString();
+			return String.Join(divider,parts);
 		}
 
 		[Browsable(false)]
@@ -82,16 +82,16 @@ namespace RenlaLia.WinForms
 				return;
 			if (value.Length == 0)
 				return;
-			string[] tmp;
+			string[] parts;
 			// Only the first character of the list separator is used to split the text.
-			tmp = value.Split(CultureInfo.CurrentCulture.TextInfo.ListSeparator[0]);
+			parts = value.Split(CultureInfo.CurrentCulture.TextInfo.ListSeparator[0]);
 			// Null, empty, or text without exactly three fields leaves every setting unchanged.
-			if (tmp.Length != 3)
+			if (parts.Length != 3)
 				return;
 			// Convert.ToBoolean throws FormatException on text other than "True" or "False".
-			AddCheckDigit = Convert.ToBoolean(tmp[0]);
-			ShowCheckDigit = Convert.ToBoolean(tmp[1]);
-			WideToNarrowRatio = Convert.ToDouble(tmp[2]);
+			AddCheckDigit = Convert.ToBoolean(parts[0]);
+			ShowCheckDigit = Convert.ToBoolean(parts[1]);
+			WideToNarrowRatio = Convert.ToDouble(parts[2]);
 		}
 //-----------------------END Serialization for Designer Support--------------------------------------
 
